@@ -1,0 +1,201 @@
+using zenmevik.Api;
+using zenmevik.Common;
+using zenmevik.Models;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows;
+namespace zenmevik.ViewModels
+{
+    /// <summary>
+    /// Writing settings page. Style, reader and article type lists come from the server dictionary
+    /// "wirteSetting", while the three rewrite kinds are fixed.
+    /// </summary>
+    class OriginalSetViewModel
+    {
+        public RelayCommandBase SelectSetTypeCommand { get; set; }
+
+        public RelayCommandBase SelectSetNameCommand { get; set; }
+        // 阅读组件
+
+        public ObservableCollection<CreationTypeModel> ReaderContent { get; set; } = new ObservableCollection<CreationTypeModel>();
+        
+        // 风格组件
+        public ObservableCollection<CreationTypeModel> StyleContent { get; set; } = new ObservableCollection<CreationTypeModel>();
+
+        // 文章类型
+        public ObservableCollection<OriginalModel> ArticleType { get; set; } = new ObservableCollection<OriginalModel>();
+
+        // 模板
+        public ObservableCollection<CreationTypeModel> ArticleName { get; set; } = new ObservableCollection<CreationTypeModel>();
+
+        public ObservableCollection<TypeModel> TypeList { get; set; } = new ObservableCollection<TypeModel>();
+
+        public ObservableCollection<OriModel> SelectContent { get; set; } = new ObservableCollection<OriModel>();
+
+        /// <summary>
+        /// Holds the server's "articleType" array. It stays empty until initTemplate's request
+        /// succeeds, so inserTypeName adds nothing before that.
+        /// </summary>
+        JArray sArray = new JArray();
+        public OriginalSetViewModel()
+        {
+            // initTemplate is async void, so the constructor returns before server data arrives.
+            // StyleContent, ReaderContent, ArticleType and ArticleName fill later, while
+            // initSelect and InitTypeList complete right away.
+            initTemplate();
+            
+            initSelect();
+            
+            InitTypeList();
+
+            SelectSetTypeCommand = new RelayCommandBase();
+            SelectSetTypeCommand.DoCanExcute = o => { return true; };
+            SelectSetTypeCommand.DoExcute = SelectTemplateType;
+
+            SelectSetNameCommand = new RelayCommandBase();
+            SelectSetNameCommand.DoCanExcute = o => { return true; };
+            SelectSetNameCommand.DoExcute = SelectTemplateName;
+        }
+        private void initSelect()
+        {
+            foreach (var item in APP.OriSetArray)
+            {
+                SelectContent.Add(new OriModel(0,item.ToString()));
+            }
+        }
+
+        private async void initTemplate()
+        {
+            JObject data = new JObject();
+            data.Add("content", "wirteSetting");
+            JObject DictObject = new JObject();
+            DictObject = await RequestApi.GetDictInfo(data);
+            // Only code "200" is accepted. A null response or any other code leaves every
+            // server-fed list empty.
+            if (DictObject != null && DictObject["code"].ToString() == "200")
+            {
+                // The "data" field is itself JSON text, so it is parsed a second time into the
+                // object holding style, reader and articleType.
+                var DictObj = (JObject)JsonConvert.DeserializeObject(DictObject["data"].ToString());
+                var styleArray = (JArray)DictObj["style"];
+                var readerArray = (JArray)DictObj["reader"];
+                // sArray must be set before insertData, because inserTypeName reads it at the end
+                // of insertData.
+                sArray = (JArray)DictObj["articleType"];
+                insertData(styleArray,readerArray);
+            }
+        }
+        /// <summary>
+        /// The parameter must be a boxed int index into ArticleType. inserTypeName passes each loop
+        /// position as the first argument, so entry i is expected to report index i.
+        /// </summary>
+        private void SelectTemplateType(object o)
+        {
+            ArticleName.Clear();
+            // 根据index获取信息
+            OriginalModel originalModel = ArticleType[(int)o];
+            if (originalModel.index.ToString() == o.ToString())
+            {
+                // Round-trips the stored list through JSON to get a JArray, whatever type the
+                // model keeps it as.
+                JArray jsonArray = JsonConvert.DeserializeObject<JArray>(JsonConvert.SerializeObject(originalModel.list));
+                // The first template becomes selected and its text goes to APP.ArticleString, so
+                // switching type also resets the current template. An empty list leaves
+                // ArticleName empty and APP.ArticleString unchanged.
+                for (int i = 0; i < jsonArray.Count; i++)
+                {
+                    bool isSelect = true;
+                    if (i != 0)
+                    {
+                        isSelect = false;
+                    } else
+                    {
+                        APP.ArticleString =jsonArray[i].ToString();
+                    }
+                    ArticleName.Add(new CreationTypeModel(i, isSelect,o.ToString(), jsonArray[i].ToString(),""));
+                }
+            }
+        }
+
+        private void SelectTemplateName(object o)
+        {
+            // The parameter is a boxed int position in ArticleName.
+            int index = (int)o;
+            APP.ArticleString = ArticleName[index].title;
+        }
+        private void insertData(JArray styleArray,JArray readerArray)
+        {
+            
+            // 风格组件
+            foreach (string item in styleArray)
+            {
+                var type_name = item;
+                //根据查询结果去创建界面元素
+               StyleContent.Add(new CreationTypeModel(0,true, "0", type_name, ""));
+            }
+
+            // 阅读组件
+            foreach (string item in readerArray)
+            {
+                var type_name = item;
+                //根据查询结果去创建界面元素
+                ReaderContent.Add(new CreationTypeModel(0, true,"0", type_name,""));
+            }
+            inserTypeName();
+        }
+       /// <summary>
+       /// Only the first article type starts selected, and only its templates fill ArticleName. Its
+       /// first template is also written to APP.ArticleString, matching what SelectTemplateType(0)
+       /// would produce. Each entry needs id, name, content and list.
+       /// </summary>
+       private void inserTypeName()
+        {
+            // 文章类型
+            for (int i = 0; i < sArray.Count; i++)
+            {
+                bool isSelect;
+                JObject dynamicObj = (JObject)sArray[i];
+                if (i != 0)
+                {
+                    isSelect = false;
+                } else
+                {
+                    isSelect = true;
+                    var list =(JArray)dynamicObj["list"];
+                    for (int j = 0; j < list.Count; j++)
+                    {
+                        bool isContent= true;
+                        if (j != 0)
+                        {
+                            isContent = false;
+                        } else
+                        {
+                            APP.ArticleString=list[j].ToString();
+                        }
+                        ArticleName.Add(new CreationTypeModel(j, isContent, dynamicObj["id"].ToString(),list[j].ToString(), ""));
+                    }
+                }
+                ArticleType.Add(new OriginalModel(i, dynamicObj["name"].ToString(), dynamicObj["id"].ToString(), dynamicObj["content"].ToString(),dynamicObj["list"].ToArray(),isSelect));
+            }
+        }
+
+        private void InitTypeList()
+        {
+            // 润色  改写  创意
+            string[] types = new string[3] {"润色","改写","创意"};
+            // Selection is restored from APP.ChangeType, compared as text with "0", "1" and "2".
+            // For example, "1" selects 改写, while any other value leaves none selected.
+            for (int i = 0;i< 3;i++)
+            {
+                bool isSelect = false;
+                if (APP.ChangeType == i.ToString())
+                {
+                    isSelect = true;
+                }
+                TypeList.Add(new TypeModel(i,types[i],isSelect));
+            }
+        }
+    }
+}
