@@ -26,7 +26,6 @@ using System.Windows.Media.Imaging;
 using Aliyun.OSS;
 
 
-using Aliyun.OSS.Common;
 
 using System.Windows.Markup;
 

@@ -13,7 +13,6 @@ using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using zenmevik.Api;
 using zenmevik.Common;
-using zenmevik.Handler;
 using zenmevik.Models;
 using zenmevik.Utils;
 using Aliyun.OSS;

@@ -6,7 +6,6 @@ using HandyControl.Controls;
 using zenmevik.Common;
 using System.Windows.Media;
 using zenmevik.Utils;
-using zenmevik.Services;
 using zenmevik.ViewModels;
 using zenmevik.Models;
 

@@ -6,7 +6,6 @@ using zenmevik.Models;
 using zenmevik.ViewModels;
 using zenmevik.Utils;
 using Newtonsoft.Json;
-using zenmevik.Services;
 
 namespace zenmevik.Views
 {

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Legalsoft.Truffer;
 using zenmevik.Utils;
-using zenmevik.Services;
 using zenmevik.Common;
 using HandyControl.Controls;
 

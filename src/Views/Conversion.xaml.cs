@@ -7,7 +7,6 @@ using zenmevik.Models;
 using zenmevik.ViewModels;
 using zenmevik.Utils;
 using Newtonsoft.Json;
-using zenmevik.Services;
 using System.Collections.ObjectModel;
 using System;
 

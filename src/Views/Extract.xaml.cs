@@ -1,6 +1,5 @@
 using Aliyun.OSS;
 using HandyControl.Controls;
-using HandyControl.Data;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,4 +1,3 @@
-using HandyControl.Interactivity;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Linq;
