@@ -228,7 +228,7 @@ namespace zenmevik.Views
             // 要删除的字符串
             for (int i = 0; i < Messages.Count; i++)
             {
-                if (Messages[i].content.Equals(text))
+                if (Messages[i].Content.Equals(text))
                 {
                     //先删除自己的消息
                     ChatMessage needed = Messages[i];
