@@ -1550,7 +1550,7 @@ namespace zenmevik
         //选择举报第一张图片
         private void ChooseImprotCopywritingOfImage(object sender,MouseButtonEventArgs e)
         {
-            string imageURL = Tools.UploadImage();
+            string imageURL = Absrtact.UploadImage();
 
             if (!string.IsNullOrEmpty(imageURL))
             {

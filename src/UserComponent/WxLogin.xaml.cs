@@ -34,7 +34,8 @@ public partial class WxLogin : Window
         // value is accepted as this window's login.
         string state = Convert.ToHexString(RandomNumberGenerator.GetBytes(16));
 
-        string url = "https://open.weixin.qq.com/connect/qrconnect?appid="+zenmevik.Common.APP.WXAppId+ "&redirect_uri=http%3a%2f%2f"+zenmevik.Common.APP.WXLoginUrl+"&response_type=code&scope=snsapi_login&state="+state+"#wechat_redirect";
+        string qrconnect = UserInfo.GetSettingString("qrconnect");
+        string url = (qrconnect.Length > 0 ? qrconnect : "https://open.weixin.qq.com/connect/qrconnect") + "?appid="+zenmevik.Common.APP.WXAppId+ "&redirect_uri=http%3a%2f%2f"+zenmevik.Common.APP.WXLoginUrl+"&response_type=code&scope=snsapi_login&state="+state+"#wechat_redirect";
 
         wb.Navigate(new Uri(url));
 
