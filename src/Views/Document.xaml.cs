@@ -1,0 +1,246 @@
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Threading;
+using zenmevik.Api;
+using zenmevik.Common;
+using zenmevik.Models;
+using zenmevik.Utils;
+using Microsoft.Win32;
+using Newtonsoft.Json.Linq;
+using Growl = HandyControl.Controls.Growl;
+
+namespace zenmevik.Views
+{
+    /// <summary>
+    /// Office-document writer (公文) for one DocumentsModel: one input sent as the template's single
+    /// condition, the streamed answer typed out, then copy, export or save (WritingModel.type 2).
+    /// Follows CustomizeAiPage's flow.
+    /// </summary>
+    public partial class Document : UserControl
+    {
+        public WritingModel writingModel;
+
+        private DocumentsModel documentsModel;
+
+        private MainWindow _mainWindow = Application.Current.Windows.Cast<Window>().FirstOrDefault(window => window is MainWindow) as MainWindow;
+
+        /// <summary>
+        /// True when ChooseMenuList found a saved work (GoWorkDetailPage); Back then returns to the
+        /// works list instead of the document list.
+        /// </summary>
+        private bool fromWorks = false;
+
+        /// <summary>
+        /// True from the first streamed chunk until the end marker is typed out.
+        /// </summary>
+        private bool isResult = false;
+        private string result = "";
+        private int currentIndex = 0;
+        private DispatcherTimer timer = null;
+
+        public Document(DocumentsModel model)
+        {
+            InitializeComponent();
+            documentsModel = model;
+            this.DataContext = model;
+            // Subscribed only while shown, so chunks of another page's request are not typed here.
+            this.Loaded += Document_Loaded;
+            this.Unloaded += (s, e) => NewRequest.MyEvent14038 -= MyClass_MyEvent;
+        }
+
+        private void Document_Loaded(object sender, RoutedEventArgs e)
+        {
+            NewRequest.MyEvent14038 += MyClass_MyEvent;
+            timer?.Stop();
+            result = "";
+            isResult = false;
+            currentIndex = 0;
+            ButtonEnabled(true);
+        }
+
+        /// <summary>
+        /// A null writingModel starts a new work with the template's promptId. A saved work
+        /// (set by the caller first) brings back its output and its input.
+        /// </summary>
+        public void ChooseMenuList()
+        {
+            if (writingModel == null)
+            {
+                writingModel = new WritingModel();
+                writingModel.promptId = documentsModel.promptId;
+            }
+            else
+            {
+                fromWorks = true;
+                outputText.Text = writingModel.text;
+                inputText.Text = writingModel.conditions;
+            }
+        }
+
+        /// <summary>
+        /// Same gate as CustomizeAiPage: login first, then membership or trial coins.
+        /// </summary>
+        private void ClickInput(object sender, RoutedEventArgs e)
+        {
+            if (UserInfo.GetSettingString("userid").Trim().Length == 0)
+            {
+                _mainWindow.ClickLogin(null, null);
+                return;
+            }
+            if (UserInfo.GetSettingString("vipstatus") != "1" && Convert.ToInt32(APP.Coins) <= 0)
+            {
+                Growl.Warning("试用机会已用完，请开通会员使用");
+                _mainWindow.ClickVip(null, null);
+                return;
+            }
+            StratMake();
+        }
+
+        private async void StratMake()
+        {
+            if ("" == inputText.Text.Trim())
+            {
+                Growl.Info("请输入文本");
+                return;
+            }
+            JObject jObject = new JObject();
+            JArray array = new JArray();
+            array.Add(inputText.Text);
+            jObject.Add("conditions", array);
+            jObject.Add("promptId", documentsModel.promptId);
+            writingModel.conditions = inputText.Text;
+
+            _mainWindow._loading.Visibility = Visibility.Visible;
+            _mainWindow._loading.TextBox.Text = "正在创作";
+            ButtonEnabled(false);
+            outputText.Text = "";
+            result = "";
+            isResult = false;
+            await NewRequestApi.magicChatStream(jObject);
+        }
+
+        private void MyClass_MyEvent(string message)
+        {
+            _mainWindow._loading.Visibility = Visibility.Collapsed;
+            if (message.Contains("次数已用") && UserInfo.GetSettingString("vipstatus") != "1")
+            {
+                _mainWindow.ClickVip(null, null);
+            }
+            result += message;
+            if (!isResult)
+            {
+                timer = new DispatcherTimer();
+                timer.Interval = TimeSpan.FromMilliseconds(15);
+                timer.Tick += Timer_Tick;
+                timer.Start();
+                isResult = true;
+            }
+        }
+
+        /// <summary>
+        /// One more character per tick; a trailing '|' ends the stream, and every '|' is then
+        /// stripped from the shown text.
+        /// </summary>
+        private void Timer_Tick(object sender, EventArgs e)
+        {
+            if (result.Length == 0)
+                return;
+            if (currentIndex < result.Length)
+            {
+                outputText.Text = result.Substring(0, currentIndex + 1);
+                outputText.ScrollToEnd();
+                currentIndex++;
+            }
+            else if (result[result.Length - 1] == '|')
+            {
+                outputText.Text = result.Replace("|", "");
+                timer.Stop();
+                isResult = false;
+                currentIndex = 0;
+                ButtonEnabled(true);
+            }
+        }
+
+        private void ButtonEnabled(bool isEnabled)
+        {
+            CopyButton.IsEnabled = isEnabled;
+            SaveButton.IsEnabled = isEnabled;
+            ExportButton.IsEnabled = isEnabled;
+            CreateButton.IsEnabled = isEnabled;
+        }
+
+        private void ClickOutput(object sender, RoutedEventArgs e)
+        {
+            if (outputText.Text.Length > 0)
+            {
+                Clipboard.SetDataObject(outputText.Text);
+                Growl.Info("内容已经复制");
+            }
+        }
+
+        /// <summary>
+        /// Saved as type 2, which GoWorkDetailPage reopens as a Document.
+        /// </summary>
+        private void ClickSave(object sender, RoutedEventArgs e)
+        {
+            if (outputText.Text.Length > 0)
+            {
+                writingModel.text = outputText.Text.Trim();
+                writingModel.question = documentsModel.title;
+                writingModel.type = 2;
+                writingModel.createTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                if (!SqliteHelperUtil.Instance.isSaveModel(writingModel))
+                {
+                    SqliteHelperUtil.Instance.insertModel(writingModel);
+                    Growl.Info("已保存");
+                }
+                else
+                {
+                    Growl.Warning("重复保存");
+                }
+            }
+        }
+
+        /// <summary>
+        /// The suggested file name is the first five characters of the trimmed text.
+        /// </summary>
+        private void ClickExport(object sender, RoutedEventArgs e)
+        {
+            if (outputText.Text.Length > 0)
+            {
+                string resultString = outputText.Text.Trim();
+                SaveFileDialog saveFileDialog = new SaveFileDialog();
+                saveFileDialog.FileName = (resultString.Length > 5 ? resultString.Substring(0, 5) : resultString) + ".txt";
+                saveFileDialog.DefaultExt = ".txt";
+                saveFileDialog.Filter = "所有文件|*.*";
+                if (saveFileDialog.ShowDialog() == true)
+                {
+                    System.IO.File.WriteAllText(saveFileDialog.FileName, resultString);
+                    Growl.Info("导出成功");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Refused while a result is typing out; otherwise back to the list this page came from.
+        /// </summary>
+        private void Back(object sender, MouseButtonEventArgs e)
+        {
+            if (isResult)
+            {
+                Growl.Warning("创作进行中，请稍后再试");
+            }
+            else if (fromWorks)
+            {
+                _mainWindow.checkedMenu9(null, null);
+            }
+            else
+            {
+                _mainWindow.checkedMenu3(null, null);
+            }
+        }
+    }
+}
