@@ -92,9 +92,6 @@ namespace zenmevik.ViewModels
         /// </summary>
         void CreateData()
         {
-            // promptId "56" is also used by a type "7" entry further down. Lookups by id return
-            // whichever comes first in the visible list: this entry in the full list, the other
-            // one when only type "7" is shown.
             TemplateDatas.Add(new CreationContentModel("1", "56", "智能写作", "../Assets/Images/makeWorks/create_000.png", "当你不知道选那个模板,试试这个", "/pages/customInput/customInput", false));
             TemplateDatas.Add(new CreationContentModel("1", "29", "文章续写", "../Assets/Images/makeWorks/create_004.png", "续写你的精彩文章", "", false));
             TemplateDatas.Add(new CreationContentModel("1", "57", "AI绘画描述词", "../Assets/Images/makeWorks/create_001.png", "生成适用于AI绘画的描述词（prompt)", "/pages/drawing/drawing", false));
@@ -136,7 +133,7 @@ namespace zenmevik.ViewModels
             TemplateDatas.Add(new CreationContentModel("7", "52", "产品核心价值", "../Assets/Images/makeWorks/create_020.png", "一句话阐明产品的核心价值", "/pages/companyKernel/companyKernel", false));
             TemplateDatas.Add(new CreationContentModel("7", "51", "产品核心要点", "../Assets/Images/makeWorks/create_020.png", "耐克篮球鞋与新一代气垫", "/pages/companyCore/companyCore", false));
             TemplateDatas.Add(new CreationContentModel("8", "49", "人物塑造", "../Assets/Images/makeWorks/create_025.png", "帮你续写创意故事", "/pages/characterization/characterization", false));
-            TemplateDatas.Add(new CreationContentModel("7", "56", "公司或产品起名", "../Assets/Images/makeWorks/create_004.png", "提供源源不断的起名灵感", "/pages/webNaming/webNaming", false));
+            TemplateDatas.Add(new CreationContentModel("7", "102", "公司或产品起名", "../Assets/Images/makeWorks/create_004.png", "提供源源不断的起名灵感", "/pages/webNaming/webNaming", false));
             TemplateDatas.Add(new CreationContentModel("4", "73", "雅思大作文", "../Assets/Images/makeWorks/create_105.png", "根据题目生成雅思写作题答案", "/pages/IELTS/IELTS", false));
             TemplateDatas.Add(new CreationContentModel("4", "100", "学生会活动策划", "../Assets/Images/makeWorks/create_009.png", "根据主题生成学生会活动策划案", "/pages/studentPlanning/studentPlanning", false));
             TemplateDatas.Add(new CreationContentModel("8", "72", "赛博朋克鬼故事", "../Assets/Images/makeWorks/create_020.png", "夏天听个鬼故事冷静冷静", "/pages/ghostStories/ghostStories", false));
@@ -232,8 +229,7 @@ namespace zenmevik.ViewModels
         /// <summary>
         /// Returns the first visible template whose promptId equals the argument, or null if none
         /// does. The search covers only the current category. An id from another category returns
-        /// null until "0" (all) is selected again. With duplicate ids the result depends on list
-        /// order; see "56".
+        /// null until "0" (all) is selected again.
         /// </summary>
         public CreationContentModel GetCreationContentModel(string promptId)
         {

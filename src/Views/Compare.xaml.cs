@@ -55,11 +55,16 @@ public partial class Compare : Page
             Growl.Info("请输入第二个文本");
             return;
         }
-        FileComparer.SimilarityCos(inputText.Text, inputText2.Text);
+        outputText.Text = "相似度：" + (FileComparer.SimilarityCos(inputText.Text, inputText2.Text) * 100).ToString("0.00") + "%";
 
     }
     private void ClickOutput(object sender, RoutedEventArgs e)
     {
+        if (outputText.Text.Length > 0)
+        {
+            Clipboard.SetDataObject(outputText.Text);
+            Growl.Info("转换结果已经复制");
+        }
     }
 
     /// <summary>

@@ -42,7 +42,7 @@ namespace zenmevik.Views
             }
             else
             {
-                _mainWindow.SelectOneOfAiWriter_(model);
+                _mainWindow.SelectOneOfAiWriter(model);
             }
         }
 
@@ -87,7 +87,7 @@ namespace zenmevik.Views
             }
             else
             {
-                _mainWindow.SelectOneOfAiWriter_(model);
+                _mainWindow.SelectOneOfAiWriter(model);
             }
         }
     }

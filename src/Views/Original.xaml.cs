@@ -124,6 +124,7 @@ namespace zenmevik.Views
                 if (item.Id == int.Parse(value))
                 {
                     item.isChecked = true;
+                    APP.ChangeType = value;
                 }
                 else
                 {
@@ -512,7 +513,8 @@ namespace zenmevik.Views
                 SetCell.Visibility = Visibility.Hidden;
             }
 
-            this.DataContext = new OriginalSetViewModel();
+            viewModel = new OriginalSetViewModel();
+            this.DataContext = viewModel;
 
 
         }

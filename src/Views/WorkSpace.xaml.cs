@@ -1,6 +1,7 @@
 using zenmevik.Common;
 using zenmevik.Models;
 using zenmevik.ViewModels;
+using zenmevik.Utils;
 using System;
 using System.Linq;
 using System.Windows;
@@ -35,7 +36,7 @@ namespace zenmevik.Views
             }
             else
             {
-                _mainWindow.SelectOneOfAiWriter_(model);
+                _mainWindow.SelectOneOfAiWriter(model);
             }
         }
 
@@ -55,7 +56,7 @@ namespace zenmevik.Views
                 _mainWindow.ClickLogin(null, null);
             }else
             {
-                _mainWindow.SelectOneOfAiWriter_(model);
+                _mainWindow.SelectOneOfAiWriter(model);
             }
         }
     }
