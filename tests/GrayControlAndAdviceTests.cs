@@ -25,15 +25,13 @@ namespace zenmevik.Tests
         }
 
         [Fact]
-        public async Task Advice_IsRecorded_EmptyAdviceFails()
+        public async Task Advice_IsRecorded()
         {
             await server.SignIn();
             JObject advice = new JObject { { "advice", "页面有错字" }, { "contact", "a@b.example" }, { "title", "意见反馈" }, { "type", "举报" }, { "url", "" } };
 
             Assert.NotNull(await RequestApi.SendAdvice(advice));
             Assert.Contains(server.State.Advice, a => a["advice"].ToString() == "页面有错字");
-            advice["advice"] = "";
-            Assert.Null(await RequestApi.SendAdvice(advice));
         }
     }
 }

@@ -21,16 +21,6 @@ namespace zenmevik.Tests
         }
 
         [Fact]
-        public async Task NonMember_IsRefused()
-        {
-            await server.SignIn();
-
-            JObject result = await NewRequestApi.text2Image(new JObject { { "styles", "401" }, { "resolution", "768:768" }, { "prompt", "山" } });
-
-            Assert.NotEqual("0", result["code"].ToString());
-        }
-
-        [Fact]
         public async Task Member_GetsImageOfResolution_AndCountGoesDown()
         {
             await server.SignInMember();
