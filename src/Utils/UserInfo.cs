@@ -33,9 +33,16 @@ namespace zenmevik.Utils
             get { return Path.Combine(Folder, "settings.json"); }
         }
 
+        /// <summary>The file's settings, read once; every update is written back at once.</summary>
+        private static Dictionary<string, string> settings;
+
         private static Dictionary<string, string> Load()
         {
-            var settings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            if (settings != null)
+            {
+                return settings;
+            }
+            settings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             if (File.Exists(FilePath))
             {
                 var stored = JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(FilePath));
@@ -63,8 +70,7 @@ namespace zenmevik.Utils
         {
             lock (locker)
             {
-                var settings = Load();
-                settings[key] = value ?? "";
+                Load()[key] = value ?? "";
                 File.WriteAllText(FilePath, JsonConvert.SerializeObject(settings, Formatting.Indented));
             }
         }
