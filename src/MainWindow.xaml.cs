@@ -139,6 +139,7 @@ namespace zenmevik
             adornerEquity = new OverlayAdorner(window, new Equity());
 
             SnowplowUtil.Instance.Event(APP.ChatUrl, "首页");
+            Login.GetUserInfo();
             
         }
 
@@ -577,7 +578,8 @@ namespace zenmevik
             {
                 url = "https://updates.example/windows/app/aiwriteOthers_update.new";
             }
-            string newUrl = url;// 需要下载的URI
+            string updates = UserInfo.GetSettingString("updates");
+            string newUrl = updates.Length > 0 ? url.Replace("https://updates.example", updates) : url;// 需要下载的URI
 
             string currentProjectDirectory = System.IO.Directory.GetCurrentDirectory();
 

@@ -31,8 +31,8 @@ namespace zenmevik.Utils
         }
 
         /// <summary>
-        /// Refreshes the user and the counters APP.Coins, Ailimit, Ainum and PaintingNum, and
-        /// reports a changed membership through Advertisement.AdVipPay.
+        /// Refreshes the user, shows it in the main window, sets the counters APP.Coins, Ailimit, Ainum
+        /// and PaintingNum, and reports a changed membership through Advertisement.AdVipPay.
         /// </summary>
         public static async Task GetUserInfo()
         {
@@ -44,6 +44,7 @@ namespace zenmevik.Utils
             }
             JObject data = (JObject)res["data"];
             StoreUser(data);
+            ShowLogin();
             APP.Coins = data["coins"].ToString();
             APP.Ailimit = data["ailimit"].ToString();
             APP.Ainum = data["ainum"].ToString();
