@@ -1,7 +1,8 @@
 // Stand-in for the program's backend (the API behind RequestApi, NewRequestApi and Login), plus
-// the object store (Aliyun OSS), the transcription task (Tencent ASR), the WeChat QR sign-in page
-// and the ad/analytics collector. Written from the program's callers; answers are computed from
-// the request and the in-memory State. Start: dotnet run --project stubs/Server -- --urls http://127.0.0.1:5000
+// the object store (Aliyun OSS), the transcription task (Tencent ASR), the WeChat QR sign-in page,
+// the update download and the ad/analytics collector. Written from the program's callers; answers
+// are computed from the request and the in-memory State.
+// Start: dotnet run --project stubs/Server -- --urls http://127.0.0.1:5000 [--updatefile PATH]
 using System.Buffers.Binary;
 using System.IO.Compression;
 using System.Security.Cryptography;
@@ -10,6 +11,7 @@ using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
+using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.StaticFiles;
 
 namespace ServerStandIn
@@ -235,9 +237,8 @@ namespace ServerStandIn
             });
             Stream(app, state, "magicChatStream", b =>
             {
-                IEnumerable<string> inputs = (b["conditions"] as JsonArray)?.Select(x => x.ToString())
-                    ?? (b["conditionsMap"] as JsonObject)?.Select(x => x.Value?.ToString())
-                    ?? new[] { b["content"]?.ToString() };
+                IEnumerable<string> inputs = new[] { b["content"]?.ToString() }.Concat((b["conditions"] as JsonArray)?.Select(x => x?.ToString())
+                    ?? (b["conditionsMap"] as JsonObject)?.Select(x => x.Value?.ToString()) ?? new string[0]);
                 string joined = string.Join("、", inputs.Where(x => !string.IsNullOrEmpty(x)));
                 return Need(b, "promptId") == null || joined == "" ? null : "【模板" + b["promptId"] + "】围绕“" + joined + "”创作：" + joined + "，值得一写。";
             });
@@ -251,7 +252,7 @@ namespace ServerStandIn
                 await c.Request.Body.CopyToAsync(bytes);
                 lock (state) state.Objects[bucket + "/" + key] = bytes.ToArray();
                 return Results.Ok();
-            });
+            }).WithMetadata(new DisableRequestSizeLimitAttribute());
             app.MapGet("/oss/{bucket}/{**key}", (string bucket, string key) =>
             {
                 lock (state)
@@ -260,6 +261,9 @@ namespace ServerStandIn
                     return Results.Bytes(bytes, new FileExtensionContentTypeProvider().TryGetContentType(key, out string type) ? type : "application/octet-stream");
                 }
             });
+            // The update the program downloads: the file named by --updatefile.
+            string update = app.Configuration["updatefile"];
+            app.MapGet("/windows/app/{name}", (string name) => update == null ? Results.NotFound() : Results.File(Path.GetFullPath(update), "application/octet-stream"));
             app.MapPost("/collector/ad/{channel}", async (string channel, HttpContext c) => Record(state, channel, await Body(c)));
             app.MapPost("/collector/event", async (HttpContext c) => Record(state, "event", await Body(c)));
             return app;
