@@ -219,9 +219,9 @@ namespace zenmevik.Views
             SendLoading.Visibility = Visibility.Hidden;
         }
         /// <summary>
-        /// Removes the first message whose content equals text, together with the message just
-        /// before it. The match is treated as an answer and the one before it as its question. Only
-        /// the first match goes, and the list is saved afterwards.
+        /// Removes the first message whose content equals text, together with the other half of its
+        /// question-and-answer pair (role "1" is the question, the answer follows it). Only the first
+        /// match goes, and the list is saved afterwards.
         /// </summary>
         private void delete(string text)
         {
@@ -231,9 +231,9 @@ namespace zenmevik.Views
                 if (Messages[i].Content.Equals(text))
                 {
                     //先删除自己的消息
-                    ChatMessage needed = Messages[i];
-                    Messages.RemoveAt(i - 1);
-                    Messages.Remove(needed);
+                    int question = Messages[i].role == "1" ? i : i - 1;
+                    Messages.RemoveAt(question + 1);
+                    Messages.RemoveAt(question);
                     ChangeMessage();
                     UserInfo.UpdateSettingString("aiDialoageRecord", JsonConvert.SerializeObject(Messages));
                     return;
