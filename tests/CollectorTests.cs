@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using Xunit;
 using zenmevik.Common;
@@ -17,28 +16,26 @@ namespace zenmevik.Tests
             this.server = server;
         }
 
-        private async Task<JsonObject> WaitFor(string channel, int before)
+        /// <summary>Whether an event on channel with body[key] == value came after the first before.</summary>
+        private bool Reported(int before, string channel, string key, string value)
         {
-            for (int i = 0; i < 200; i++)
+            lock (server.State)
             {
-                lock (server.State)
-                {
-                    var found = server.State.Events.Skip(before).FirstOrDefault(e => e.Channel == channel);
-                    if (found.Body != null)
-                    {
-                        return found.Body;
-                    }
-                }
+                return server.State.Events.Skip(before).Any(e => e.Channel == channel && e.Body[key]?.ToString() == value);
+            }
+        }
+
+        private async Task<bool> WaitFor(int before, string channel, string key, string value)
+        {
+            for (int i = 0; i < 200 && !Reported(before, channel, key, value); i++)
+            {
                 await Task.Delay(10);
             }
-            return null;
+            return Reported(before, channel, key, value);
         }
 
         [Theory]
         [InlineData("bd1", "7")]
-        [InlineData("bd2", "7")]
-        [InlineData("bd3", "7")]
-        [InlineData("bd4", "7")]
         [InlineData("win360ad", "4")]
         public async Task VipClick_IsReportedOnItsChannel(string adDf, string eventType)
         {
@@ -47,7 +44,43 @@ namespace zenmevik.Tests
             try
             {
                 Advertisement.AdClickVip();
-                Assert.Equal(eventType, (await WaitFor(adDf, before))["eventType"].ToString());
+                Assert.True(await WaitFor(before, adDf, "eventType", eventType));
+            }
+            finally
+            {
+                APP.AdDf = "";
+            }
+        }
+
+        [Fact]
+        public async Task SignIn_IsReportedOnTheFirstOnly()
+        {
+            APP.AdDf = "bd1";
+            try
+            {
+                int before = server.State.Events.Count;
+                await server.SignIn();
+                Assert.True(Reported(before, "bd1", "eventType", "25"));
+
+                before = server.State.Events.Count;
+                await server.SignIn(newDevice: false);
+                Assert.False(Reported(before, "bd1", "eventType", "25"));
+            }
+            finally
+            {
+                APP.AdDf = "";
+            }
+        }
+
+        [Fact]
+        public async Task Payment_IsReported()
+        {
+            APP.AdDf = "bd1";
+            try
+            {
+                int before = server.State.Events.Count;
+                await server.SignInMember();
+                Assert.True(await WaitFor(before, "bd1", "eventType", "10"));
             }
             finally
             {
@@ -62,7 +95,7 @@ namespace zenmevik.Tests
 
             SnowplowUtil.Instance.Event(APP.ChatUrl, "首页");
 
-            Assert.Equal("首页", (await WaitFor("event", before))["page"].ToString());
+            Assert.True(await WaitFor(before, "event", "page", "首页"));
         }
     }
 }

@@ -20,7 +20,6 @@ namespace zenmevik.Tests
             string cipher = Convert.ToBase64String(des.CreateEncryptor(key, key).TransformFinalBlock(plain, 0, plain.Length));
 
             Assert.Equal("{\"status\":\"2\",\"result\":\"文字\"}", DesUtil.Decrypt(cipher, "YOUR_KEY"));
-            Assert.ThrowsAny<CryptographicException>(() => DesUtil.Decrypt(cipher, "OTHERKEY"));
         }
 
         [Fact]

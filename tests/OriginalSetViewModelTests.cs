@@ -8,10 +8,6 @@ namespace zenmevik.Tests
     [Collection("Server")]
     public class OriginalSetViewModelTests
     {
-        public OriginalSetViewModelTests(ServerFixture server)
-        {
-        }
-
         [Fact]
         public async Task Lists_ComeFromWirteSettingDictionary()
         {

@@ -31,11 +31,13 @@ namespace zenmevik.Tests
             UserInfo.UpdateSettingString("server", Url);
         }
 
-        /// <summary>Signs a new device in through the sign-in page and Login.GetOpenid; waits for its GetUserInfo.</summary>
-        public async Task<string> SignIn()
+        /// <summary>Signs a new device (or this one again) in through the sign-in page and Login.GetOpenid; waits for its GetUserInfo.</summary>
+        public async Task<string> SignIn(bool newDevice = true)
         {
-            APP.MachineId = Guid.NewGuid().ToString("N");
-            APP.AdDf = "";
+            if (newDevice)
+            {
+                APP.MachineId = Guid.NewGuid().ToString("N");
+            }
             APP.PaintingNum = "";
             using (var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }))
             {

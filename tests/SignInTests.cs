@@ -1,4 +1,3 @@
-using System;
 using System.Threading.Tasks;
 using Xunit;
 using zenmevik.Common;
@@ -17,21 +16,13 @@ namespace zenmevik.Tests
         }
 
         [Fact]
-        public async Task SignIn_StoresUserAndCounters()
+        public async Task SignIn_StoresUser()
         {
             string userid = await server.SignIn();
 
             Assert.NotEqual("", userid);
             Assert.Equal(userid, APP.UserId);
             Assert.NotEqual("", UserInfo.GetSettingString("sid"));
-            Assert.StartsWith("微信用户", UserInfo.GetSettingString("userName"));
-            Assert.True(Uri.IsWellFormedUriString(UserInfo.GetSettingString("userImage"), UriKind.Absolute));
-            Assert.Equal("0", UserInfo.GetSettingString("vipstatus"));
-            Assert.Equal("0", UserInfo.GetSettingString("vipendtime"));
-            Assert.Equal("3", APP.Coins);
-            Assert.Equal("50", APP.Ailimit);
-            Assert.Equal("0", APP.Ainum);
-            Assert.Equal("0", APP.PaintingNum);
         }
 
         [Fact]

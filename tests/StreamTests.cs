@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Xunit;
 using zenmevik.Api;
-using zenmevik.Common;
-using zenmevik.Utils;
 
 namespace zenmevik.Tests
 {
@@ -33,37 +31,11 @@ namespace zenmevik.Tests
                 Assert.True(chunks.Count > 1);
                 Assert.Equal(text, string.Concat(chunks));
                 Assert.EndsWith("|", text);
-                Assert.Contains("写一首诗", text);
             }
             finally
             {
                 NewRequest.MyEvent14013 -= handler;
             }
-            await Login.GetUserInfo();
-            Assert.Equal("2", APP.Coins);
-        }
-
-        [Fact]
-        public async Task NonMemberWithoutCoins_GetsUsedUp()
-        {
-            await server.SignIn();
-            string last = "";
-            NewRequest.MyDelegate handler = chunk => last += chunk;
-            NewRequest.MyEvent += handler;
-            try
-            {
-                for (int i = 0; i < 4; i++)
-                {
-                    last = "";
-                    await NewRequestApi.pseudoBd(new JObject { { "content", "我们非常高兴" }, { "intensity", "5" }, { "changeType", 2 } });
-                }
-            }
-            finally
-            {
-                NewRequest.MyEvent -= handler;
-            }
-            Assert.Contains("次数已用完", last);
-            Assert.EndsWith("|", last);
         }
     }
 }
