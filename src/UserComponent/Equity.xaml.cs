@@ -5,7 +5,7 @@ using System.Windows.Controls;
 namespace zenmevik.UserComponent
 {
     /// <summary>
-    /// The membership-benefits card; its close control hands back to the main window.
+    /// Equity.xaml 的交互逻辑
     /// </summary>
     public partial class Equity : UserControl
     {
@@ -14,6 +14,7 @@ namespace zenmevik.UserComponent
             InitializeComponent();
         }
 
+        //关闭会员权益弹框
         private void Close(object sender, RoutedEventArgs e)
         {
             MainWindow _mainWindow = Application.Current.Windows.Cast<Window>().FirstOrDefault(window => window is MainWindow) as MainWindow;

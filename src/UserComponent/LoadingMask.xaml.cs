@@ -3,8 +3,7 @@ using System.Windows.Controls;
 namespace zenmevik.UserComponent
 {
     /// <summary>
-    /// Busy overlay over the main window's page area; callers write the message into TextBox.Text
-    /// and toggle Visibility.
+    /// LoadingMask.xaml 的交互逻辑
     /// </summary>
     public partial class LoadingMask : UserControl
     {

@@ -5,8 +5,7 @@ using System.Windows.Controls;
 namespace zenmevik.UserComponent
 {
     /// <summary>
-    /// The sign-in panel the main window shows over itself. It opens the WeChat sign-in window and
-    /// calls closeLogin when that window closes or when the panel is closed.
+    /// LoginView.xaml 的交互逻辑
     /// </summary>
     public partial class LoginView : UserControl
     {
@@ -17,6 +16,7 @@ namespace zenmevik.UserComponent
             InitializeComponent();
         }
 
+        //打开微信扫码登录窗口，窗口关闭后关闭登录弹框
         private void ClickWxLogin(object sender, RoutedEventArgs e)
         {
             WxLogin wxLogin = new WxLogin();
@@ -25,6 +25,7 @@ namespace zenmevik.UserComponent
             wxLogin.Show();
         }
 
+        //关闭登录弹框
         private void ClickClose(object sender, RoutedEventArgs e)
         {
             closeLogin("close");

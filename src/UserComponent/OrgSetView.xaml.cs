@@ -9,8 +9,7 @@ using zenmevik.ViewModels;
 namespace zenmevik.UserComponent
 {
     /// <summary>
-    /// The writing-requirements panel of the rewrite page. The chosen styles, readers and article
-    /// template go into APP.OriSetArray on confirm; closeSet hands back to the main window.
+    /// OrgSetView.xaml 的交互逻辑
     /// </summary>
     public partial class OrgSetView : UserControl
     {
@@ -23,7 +22,7 @@ namespace zenmevik.UserComponent
             this.Loaded += OrgSetView_Loaded;
         }
 
-        // Each time the panel opens, the style and reader choices show what APP.OriSetArray holds.
+        //每次打开时选中已保存的风格和读者
         private void OrgSetView_Loaded(object sender, RoutedEventArgs e)
         {
             SelectSaved(styleList);
@@ -42,6 +41,7 @@ namespace zenmevik.UserComponent
             }
         }
 
+        //确定，保存选中的风格、读者和文章模板
         private void ClickConfirm(object sender, RoutedEventArgs e)
         {
             APP.OriSetArray.RemoveAll();
@@ -53,7 +53,7 @@ namespace zenmevik.UserComponent
             {
                 APP.OriSetArray.Add(item.title);
             }
-            // The template chosen through SelectSetNameCommand (the first of the type by default).
+            //文章模板，默认为该类型的第一个
             if (APP.ArticleString.Length > 0)
             {
                 APP.OriSetArray.Add(APP.ArticleString);
@@ -61,6 +61,7 @@ namespace zenmevik.UserComponent
             closeSet("confirm");
         }
 
+        //关闭写作要求弹框
         private void ClickClose(object sender, RoutedEventArgs e)
         {
             closeSet("close");

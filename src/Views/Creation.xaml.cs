@@ -3,14 +3,14 @@ using System.Windows;
 namespace zenmevik.Views
 {
     /// <summary>
-    /// Dialog CustomizeAiPage opens for a template without a panel of its own; it shows the
-    /// template's url (a mini-program page path, not a web address).
+    /// Creation.xaml 的交互逻辑
     /// </summary>
     public partial class Creation : Window
     {
         public Creation(string url)
         {
             InitializeComponent();
+            //显示模板的小程序路径
             UrlText.Text = url;
         }
     }

@@ -15,9 +15,7 @@ using Growl = HandyControl.Controls.Growl;
 namespace zenmevik.Views
 {
     /// <summary>
-    /// Office-document writer (公文) for one DocumentsModel: one input sent as the template's single
-    /// condition, the streamed answer typed out, then copy, export or save (WritingModel.type 2).
-    /// Follows CustomizeAiPage's flow.
+    /// Document.xaml 的交互逻辑
     /// </summary>
     public partial class Document : UserControl
     {
@@ -27,15 +25,10 @@ namespace zenmevik.Views
 
         private MainWindow _mainWindow = Application.Current.Windows.Cast<Window>().FirstOrDefault(window => window is MainWindow) as MainWindow;
 
-        /// <summary>
-        /// True when ChooseMenuList found a saved work (GoWorkDetailPage); Back then returns to the
-        /// works list instead of the document list.
-        /// </summary>
+        //从作品列表打开时为true，返回作品列表
         private bool fromWorks = false;
 
-        /// <summary>
-        /// True from the first streamed chunk until the end marker is typed out.
-        /// </summary>
+        //是否正在输出结果
         private bool isResult = false;
         private string result = "";
         private int currentIndex = 0;
@@ -46,7 +39,7 @@ namespace zenmevik.Views
             InitializeComponent();
             documentsModel = model;
             this.DataContext = model;
-            // Subscribed only while shown, so chunks of another page's request are not typed here.
+            //只在页面显示时接收流式输出
             this.Loaded += Document_Loaded;
             this.Unloaded += (s, e) => NewRequest.MyEvent14038 -= MyClass_MyEvent;
         }
@@ -62,8 +55,7 @@ namespace zenmevik.Views
         }
 
         /// <summary>
-        /// A null writingModel starts a new work with the template's promptId. A saved work
-        /// (set by the caller first) brings back its output and its input.
+        /// 打开公文模板，已保存的作品恢复输入和输出
         /// </summary>
         public void ChooseMenuList()
         {
@@ -81,7 +73,7 @@ namespace zenmevik.Views
         }
 
         /// <summary>
-        /// Same gate as CustomizeAiPage: login first, then membership or trial coins.
+        /// 开始创作，先判断登录，再判断会员或试用次数
         /// </summary>
         private void ClickInput(object sender, RoutedEventArgs e)
         {
@@ -141,8 +133,7 @@ namespace zenmevik.Views
         }
 
         /// <summary>
-        /// One more character per tick; a trailing '|' ends the stream, and every '|' is then
-        /// stripped from the shown text.
+        /// 逐字显示结果，以'|'结尾时结束
         /// </summary>
         private void Timer_Tick(object sender, EventArgs e)
         {
@@ -172,6 +163,7 @@ namespace zenmevik.Views
             CreateButton.IsEnabled = isEnabled;
         }
 
+        //复制结果
         private void ClickOutput(object sender, RoutedEventArgs e)
         {
             if (outputText.Text.Length > 0)
@@ -182,7 +174,7 @@ namespace zenmevik.Views
         }
 
         /// <summary>
-        /// Saved as type 2, which GoWorkDetailPage reopens as a Document.
+        /// 保存作品，类型为2（公文）
         /// </summary>
         private void ClickSave(object sender, RoutedEventArgs e)
         {
@@ -205,7 +197,7 @@ namespace zenmevik.Views
         }
 
         /// <summary>
-        /// The suggested file name is the first five characters of the trimmed text.
+        /// 导出为txt，文件名取结果的前五个字
         /// </summary>
         private void ClickExport(object sender, RoutedEventArgs e)
         {
@@ -225,7 +217,7 @@ namespace zenmevik.Views
         }
 
         /// <summary>
-        /// Refused while a result is typing out; otherwise back to the list this page came from.
+        /// 返回来源列表，创作中不能返回
         /// </summary>
         private void Back(object sender, MouseButtonEventArgs e)
         {
