@@ -42,11 +42,6 @@ namespace HandyControl.Controls
             Show(message, Color.FromRgb(0xE9, 0xAF, 0x20));
         }
 
-        public static void Warning(string message, string token)
-        {
-            Warning(message);
-        }
-
         private static void Show(string message, Color color)
         {
             Application app = Application.Current;
