@@ -21,7 +21,6 @@ namespace ServerStandIn
         public string Id, Sid, MachineId, Name, Image, Telephone = "", Day = "";
         public DateTime VipEnd = DateTime.MinValue;
         public int Coins = 3, AiUsed, PaintUsed;
-        public bool CouponUsed;
         public bool Vip => VipEnd > DateTime.Now;
     }
 
@@ -29,7 +28,7 @@ namespace ServerStandIn
     {
         public string TradeNo, BillId, UserId, ProductId, Description, Fee, PayCode, Time;
         public int Months;
-        public bool Paid, Coupon, Invoiced;
+        public bool Paid, Invoiced;
     }
 
     /// <summary>The stand-in's memory. Orders stay unpaid unless a test calls Pay.</summary>
@@ -58,7 +57,6 @@ namespace ServerStandIn
                 User user = Users[order.UserId];
                 DateTime from = user.Vip ? user.VipEnd : DateTime.Now;
                 user.VipEnd = order.Months == 0 ? new DateTime(2999, 12, 31) : from.AddMonths(order.Months);
-                user.CouponUsed |= order.Coupon;
                 return true;
             }
         }
@@ -137,7 +135,7 @@ namespace ServerStandIn
             Api(app, state, "GetCouponInfo", (c, b, u) => new JsonObject
             {
                 ["status"] = "0",
-                ["coupo"] = u != null && (u.CouponUsed || state.Orders.Values.Any(o => o.UserId == u.Id && o.Paid)) ? new JsonArray()
+                ["coupo"] = u != null && HasPaid(state, u) ? new JsonArray()
                     : new JsonArray(new JsonObject { ["id"] = "newuser", ["price"] = CouponPrice.ToString() }),
             });
             Api(app, state, "GetDictInfo", (c, b, u) => b["content"]?.ToString() != "wirteSetting"
@@ -157,9 +155,11 @@ namespace ServerStandIn
             {
                 lock (state) return state.Orders.TryGetValue(tradeNo, out Order o) ? Json(new JsonObject { ["tradeno"] = o.TradeNo, ["fee"] = o.Fee, ["paid"] = o.Paid }) : Results.NotFound();
             });
-            Api(app, state, "getPaymentInfo", (c, b, u) => u == null ? NoUser() : new JsonObject
+            Api(app, state, "getPaymentInfo", (c, b, u) =>
             {
-                ["status"] = "0", ["userid"] = u.Id, ["vipStatus"] = UserData(u)["vipStatus"].ToString(), ["vipendtime"] = UserData(u)["vipendtime"].ToString(),
+                if (u == null) return NoUser();
+                JsonObject data = UserData(u);
+                return new JsonObject { ["status"] = "0", ["userid"] = u.Id, ["vipStatus"] = data["vipStatus"].ToString(), ["vipendtime"] = data["vipendtime"].ToString() };
             });
             Api(app, state, "getBills", (c, b, u) =>
             {
@@ -334,13 +334,13 @@ namespace ServerStandIn
         static JsonObject NewOrder(HttpContext c, JsonObject b, User u, State state, string codeKey)
         {
             if (u == null || !Products.TryGetValue(b["productid"]?.ToString() ?? "", out var product)) return null;
-            bool coupon = b["coupoid"]?.ToString() == "newuser" && !u.CouponUsed && !state.Orders.Values.Any(o => o.UserId == u.Id && o.Paid);
+            bool coupon = b["coupoid"]?.ToString() == "newuser" && !HasPaid(state, u);
             int id = ++state.Counter;
             var order = new Order
             {
                 TradeNo = DateTime.Now.ToString("yyyyMMddHHmmss") + id, BillId = id.ToString(), UserId = u.Id, ProductId = b["productid"].ToString(),
                 Description = product.Name, Fee = (product.Price - (coupon ? CouponPrice : 0)).ToString(), PayCode = b["paycode"]?.ToString() ?? "",
-                Time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), Months = product.Months, Coupon = coupon,
+                Time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), Months = product.Months,
             };
             state.Orders[order.TradeNo] = order;
             return new JsonObject { ["status"] = "0", ["tradeno"] = order.TradeNo, ["paydata"] = new JsonObject { [codeKey] = Host(c) + "/pay/" + order.TradeNo } };
@@ -398,6 +398,9 @@ namespace ServerStandIn
             string sid = c.Request.Headers["sid"];
             return state.Users.TryGetValue(c.Request.Headers["userid"].ToString(), out User u) && !string.IsNullOrEmpty(sid) && u.Sid == sid ? u : null;
         }
+
+        /// <summary>Whether the user has a paid order; the new-user coupon is for users without one.</summary>
+        static bool HasPaid(State state, User u) => state.Orders.Values.Any(o => o.UserId == u.Id && o.Paid);
 
         static JsonObject NoUser() => new JsonObject { ["status"] = "1", ["msg"] = "请先登录" };
 
