@@ -143,10 +143,10 @@ namespace zenmevik.Views
 
         private async void StartPainting()
         {
-            // "\r\n" is removed before any lone "\n" or "\r" becomes a comma. In the other order,
-            // each Windows line break would turn into ",,". Example: "a\r\nb" gives "ab", and
-            // "a\nb" gives "a,b".
-            var prompt = inputText.Text.Replace("\r\n", "")
+            // "\r\n" becomes a comma before any lone "\n" or "\r" does. In the other order,
+            // each Windows line break would turn into ",,". Example: "a\r\nb" and "a\nb" both
+            // give "a,b".
+            var prompt = inputText.Text.Replace("\r\n", ",")
                 .Replace("\n", ",")
                 .Replace("\r", ",");
             // The overlay and the disabled button block a second submission while the request is

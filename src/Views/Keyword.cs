@@ -61,9 +61,9 @@ namespace zenmevik.Views
 
         private void ClickInput(object sender, RoutedEventArgs e)
         {
-            // The order matters. Removing "\r\n" first joins Windows line breaks with nothing, and
-            // only lone "\n" or "\r" become commas: "a\nb" gives "a,b", but "a\r\nb" gives "ab".
-            var inputcontent = inputText.Text.Replace("\r\n", "").Replace("\n", ",").Replace("\r", ",");
+            // The order matters. "\r\n" becomes one comma first, then lone "\n" or "\r" do:
+            // "a\nb" and "a\r\nb" both give "a,b".
+            var inputcontent = inputText.Text.Replace("\r\n", ",").Replace("\n", ",").Replace("\r", ",");
             var vipstatus = Utils.UserInfo.GetSettingString("vipstatus");
             if (vipstatus != "1")
             {

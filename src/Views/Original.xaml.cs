@@ -88,7 +88,8 @@ namespace zenmevik.Views
         {
             // A null model means a new work. Otherwise a saved work is restored from conditions,
             // stored as "input|strength|type" by ClickSave. For example, "abc|3|1" restores input
-            // "abc", slider 3 and type id 1.
+            // "abc", slider 3 and type id 1. The last two pieces are strength and type, so a '|'
+            // inside the input stays in the input.
             writingModel = model;
             if (writingModel == null)  //新建
             {
@@ -104,9 +105,9 @@ namespace zenmevik.Views
                 if (writingModel.conditions.Length > 0)
                 {
                     string[] option = writingModel.conditions.Split('|');
-                    inputText.Text = option[0];
-                    StrengthSlider.Value = Convert.ToInt32(option[1]);
-                    initTypeList(option[2]);
+                    inputText.Text = string.Join("|", option.Take(option.Length - 2));
+                    StrengthSlider.Value = Convert.ToInt32(option[option.Length - 2]);
+                    initTypeList(option[option.Length - 1]);
                 }
             }
         }
@@ -160,9 +161,9 @@ namespace zenmevik.Views
         private void ClickInput(object sender, RoutedEventArgs e)
         {
             outputText.Text = "";
-            // CRLF pairs are removed, and lone LF or CR become commas. For example, "a\r\nb\nc" is
-            // sent as "ab,c". The empty check below still uses the unflattened input.
-            string content = inputText.Text.Replace("\r\n", "").Replace("\n", ",").Replace("\r", ",");
+            // CRLF pairs, lone LF and lone CR each become a comma. For example, "a\r\nb\nc" is
+            // sent as "a,b,c". The empty check below still uses the unflattened input.
+            string content = inputText.Text.Replace("\r\n", ",").Replace("\n", ",").Replace("\r", ",");
 
             if ("" == inputText.Text.Trim() )
             {
@@ -206,7 +207,7 @@ namespace zenmevik.Views
         {
             outputText.Text = "";
             // Same gate as ClickInput, but it requests the deeper rewrite (type "1").
-            string content = inputText.Text.Replace("\r\n", "").Replace("\n", ",").Replace("\r", ",");
+            string content = inputText.Text.Replace("\r\n", ",").Replace("\n", ",").Replace("\r", ",");
             if (("" == inputText.Text.Trim()))
             {
                 Growl.Info("请输入文本");
