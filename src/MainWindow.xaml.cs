@@ -543,8 +543,11 @@ namespace zenmevik
             this.showCover.Visibility = Visibility.Visible;
         }
         #region 下载并更新APP
+        //下载失败时重新显示的更新弹框
+        private UIElement updatePopup;
         private void downloadNewVersionAPP(object sender, MouseButtonEventArgs e)
         {
+            updatePopup = this.showMandatoryUpdatePopup.Visibility == Visibility.Visible ? this.showMandatoryUpdatePopup : this.showUpgradePopup;
 
             //显示下载进度弹框、关闭提示更新弹框
             this.showUpgradePopup.Visibility = Visibility.Collapsed;
@@ -666,6 +669,13 @@ namespace zenmevik
         {
 
             this.showDownloadPropress.Visibility = Visibility.Collapsed;
+            // 下载失败或取消时不提示安装，回到原来的更新弹框重新下载
+            if (e.Error != null || e.Cancelled)
+            {
+                HandyControl.Controls.Growl.Info("下载失败，请稍后重试", "");
+                updatePopup.Visibility = Visibility.Visible;
+                return;
+            }
             this.showDownloadComplete.Visibility = Visibility.Visible;
         }
 
@@ -709,6 +719,11 @@ namespace zenmevik
                 }
                 string oldAppPath = Path.Combine(currentProjectDirectory, APP.AppName + ".exe");
                 string backup = Path.Combine(currentProjectDirectory, APP.AppName + ".old");
+                // 没有下载好的新版本时不动原程序
+                if (!File.Exists(savePath))
+                {
+                    throw new System.IO.FileNotFoundException("更新文件不存在，请重新下载", savePath);
+                }
                 this.Close();
                 if (File.Exists(backup))
                 {
