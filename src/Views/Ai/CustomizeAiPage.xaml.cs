@@ -71,9 +71,10 @@ namespace zenmevik.Views.Ai
             InitializeComponent();
             viewModel = new CustomizeAiPageViewModel();
             this.DataContext = viewModel;
-            // Every streamed chunk of a request reaches MyClass_MyEvent through this static event.
-            NewRequest.MyEvent14038 += MyClass_MyEvent;
+            // Every streamed chunk of a request reaches MyClass_MyEvent through this static event,
+            // joined while the page is on screen so that pages left behind stop listening.
             this.Loaded += CustomizeAiPage_Loaded;
+            this.Unloaded += (s, e) => NewRequest.MyEvent14038 -= MyClass_MyEvent;
         }
 
         /// <summary>
@@ -82,6 +83,7 @@ namespace zenmevik.Views.Ai
         /// </summary>
         private void CustomizeAiPage_Loaded(object sender, RoutedEventArgs e)
         {
+            NewRequest.MyEvent14038 += MyClass_MyEvent;
             timer?.Stop();
             APP.BreakeOutPut = "0";
             result = "";
@@ -93,7 +95,8 @@ namespace zenmevik.Views.Ai
         /// <summary>
         /// The selected value is the clicked RadioButton's Content, which the template binds to the
         /// item's type. Setting isChecked in the view model without a click does not change
-        /// zdyStyle. The other option handlers below follow the same rule for their own fields.
+        /// zdyStyle; initToneTypes sets both. The other option handlers below follow the same rule
+        /// for their own fields.
         /// </summary>
         private void Style_click(object sender, RoutedEventArgs e)
         {
@@ -143,6 +146,13 @@ namespace zenmevik.Views.Ai
         /// </summary>
         public void ChooseOneOfMenuList(CreationContentModel templateModel)
         {
+            // This check comes first, so a refused switch leaves the title, model and output of
+            // the running generation in place.
+            if (isResult)
+            {
+                Growl.Warning("创作进行中，请稍后再试");
+                return;
+            }
             title = templateModel.title;
             string[] arr = null;
 
@@ -170,17 +180,10 @@ namespace zenmevik.Views.Ai
             }
 
             // Tone and language return to their defaults on every template open. jihua, cuisines,
-            // xmtConteng and poesy keep whatever was last clicked.
+            // xmtConteng and poesy keep whatever was last clicked. A restored record's choices
+            // replace these below, through the init methods.
             zdyStyle = "有说服力";
             zdyLanugh = "中文";
-
-            // This check comes after the model and the output text are loaded above, so those
-            // changes stay in place when it returns.
-            if (isResult)
-            {
-                Growl.Warning("创作进行中，请稍后再试");
-                return;
-            }
 
             // Titles are matched by exact string. Each one must equal the menu's title and the
             // matching branch in StratMake. This method only ever shows panels; it never collapses
@@ -2361,8 +2364,8 @@ namespace zenmevik.Views.Ai
         }
 
         /// <summary>
-        /// Same matching rule as initToneTypes, applied to LanguageTypes. zdyLanugh is not touched
-        /// here; it follows Lau_click.
+        /// Same matching rule as initToneTypes, applied to LanguageTypes. The matched value also
+        /// becomes zdyLanugh, as a click through Lau_click would.
         /// </summary>
         private void initLanguageTypes(string value)
         {
@@ -2373,6 +2376,7 @@ namespace zenmevik.Views.Ai
                 if (model.type.Equals(value))
                 {
                     model.isChecked = true;
+                    zdyLanugh = value;
                 }
                 else
                 {
@@ -2383,8 +2387,8 @@ namespace zenmevik.Views.Ai
         /// <summary>
         /// Marks exactly the item whose type equals value and unchecks the rest. A value that
         /// matches no item leaves none checked. ToneTypes backs the tone group of every panel, so
-        /// this changes the checked tone in all of them. Only the view-model flags change here;
-        /// zdyStyle changes only through Style_click.
+        /// this changes the checked tone in all of them. The matched value also becomes zdyStyle,
+        /// so a restored record sends the tone it shows.
         /// </summary>
         private void initToneTypes(string value)
         {
@@ -2395,6 +2399,7 @@ namespace zenmevik.Views.Ai
                 if (model.type.Equals(value))
                 {
                     model.isChecked = true;
+                    zdyStyle = value;
                 }
                 else
                 {
@@ -2404,8 +2409,7 @@ namespace zenmevik.Views.Ai
         }
 
         /// <summary>
-        /// Same matching rule for the report-type list. jihua is not touched; it follows
-        /// Zhoubao_click.
+        /// Same matching rule for the report-type list. The matched value also becomes jihua.
         /// </summary>
         private void initJiHuaTypes(string value)
         {
@@ -2416,6 +2420,7 @@ namespace zenmevik.Views.Ai
                 if (model.type.Equals(value))
                 {
                     model.isChecked = true;
+                    jihua = value;
                 }
                 else
                 {
@@ -2424,8 +2429,7 @@ namespace zenmevik.Views.Ai
             }
         }
         /// <summary>
-        /// Same matching rule for the cuisine list. cuisines is not touched; it follows
-        /// Cuisines_click.
+        /// Same matching rule for the cuisine list. The matched value also becomes cuisines.
         /// </summary>
         private void initCuisines(string value)
         {
@@ -2436,6 +2440,7 @@ namespace zenmevik.Views.Ai
                 if (model.type.Equals(value))
                 {
                     model.isChecked = true;
+                    cuisines = value;
                 }
                 else
                 {
@@ -2445,8 +2450,7 @@ namespace zenmevik.Views.Ai
         }
 
         /// <summary>
-        /// Same matching rule for the content-type list. xmtConteng is not touched; it follows
-        /// Xmt_content_click.
+        /// Same matching rule for the content-type list. The matched value also becomes xmtConteng.
         /// </summary>
         private void initWriterContentTypes(string value)
         {
@@ -2457,6 +2461,7 @@ namespace zenmevik.Views.Ai
                 if (model.type.Equals(value))
                 {
                     model.isChecked = true;
+                    xmtConteng = value;
                 }
                 else
                 {
@@ -2466,7 +2471,7 @@ namespace zenmevik.Views.Ai
         }
 
         /// <summary>
-        /// Same matching rule for the poem-form list. poesy is not touched; it follows Poesy_click.
+        /// Same matching rule for the poem-form list. The matched value also becomes poesy.
         /// </summary>
         private void initPoesy(string value)
         {
@@ -2477,6 +2482,7 @@ namespace zenmevik.Views.Ai
                 if (model.type.Equals(value))
                 {
                     model.isChecked = true;
+                    poesy = value;
                 }
                 else
                 {
