@@ -57,11 +57,16 @@ namespace zenmevik.Views
             Loaded += AiQuiz_Loaded;
         }
         /// <summary>
-        /// Runs on every navigation back to the page. History is reloaded from settings, and any
-        /// leftover typing is stopped rather than resumed.
+        /// Runs on every navigation back to the page. History is reloaded from settings, unless an
+        /// answer is still being written: then the shown list and its typing carry on, and the
+        /// last tick saves them.
         /// </summary>
         private void AiQuiz_Loaded(object sender, RoutedEventArgs e)
         {
+            if (isWriting)
+            {
+                return;
+            }
             string aiDialoageRecord = UserInfo.GetSettingString("aiDialoageRecord");
             if (aiDialoageRecord != "" && aiDialoageRecord != null)
             {
@@ -219,16 +224,15 @@ namespace zenmevik.Views
             SendLoading.Visibility = Visibility.Hidden;
         }
         /// <summary>
-        /// Removes the first message whose content equals text, together with the other half of its
-        /// question-and-answer pair (role "1" is the question, the answer follows it). Only the first
-        /// match goes, and the list is saved afterwards.
+        /// Removes the clicked message, together with the other half of its question-and-answer
+        /// pair (role "1" is the question, the answer follows it), and saves the list afterwards.
         /// </summary>
-        private void delete(string text)
+        private void delete(ChatMessage message)
         {
-            // 要删除的字符串
+            // 要删除的消息
             for (int i = 0; i < Messages.Count; i++)
             {
-                if (Messages[i].Content.Equals(text))
+                if (Messages[i] == message)
                 {
                     //先删除自己的消息
                     int question = Messages[i].role == "1" ? i : i - 1;
@@ -321,7 +325,7 @@ namespace zenmevik.Views
         {
             if (!isWriting)
             {
-                string data = ((sender as FrameworkElement).DataContext as ChatMessage).Content;
+                ChatMessage data = (sender as FrameworkElement).DataContext as ChatMessage;
 
                 delete(data);
                 Growl.Success("删除成功");

@@ -44,7 +44,9 @@ namespace zenmevik.Views
         {
             InitializeComponent();
             assistantModel = model;
-            NewRequest.MyEvent14013 += MyClass_MyEvent;//对话
+            //对话：只在页面显示时接收流式输出
+            this.Loaded += (s, e) => NewRequest.MyEvent14013 += MyClass_MyEvent;
+            this.Unloaded += (s, e) => NewRequest.MyEvent14013 -= MyClass_MyEvent;
             Send();
         }
         /// <summary>
@@ -85,7 +87,12 @@ namespace zenmevik.Views
         }
         private void ClickSend(object sender, MouseButtonEventArgs e)
         {
-            
+            // A new question waits until the previous answer is fully typed, as the back link does.
+            if (isResult)
+            {
+                Growl.Warning("对话进行中，请稍后再试");
+                return;
+            }
             // Only an exactly empty box is rejected, so whitespace alone is sent.
             if ("" == questionText.Text)
             {
