@@ -55,7 +55,7 @@ namespace zenmevik
             }
             catch (Exception er)
             {
-                Log.log("（1）发生了严重异常！请联系开发人员！" + Environment.NewLine + "（2）错误源：" + er.InnerException.Source + Environment.NewLine + "（3）错误信息：" + er.Message + Environment.NewLine + "（4）详细信息：" + er.InnerException.Message + Environment.NewLine + "（5）报错区域：" + er.InnerException.StackTrace);
+                Log.log("（1）发生了严重异常！请联系开发人员！" + Environment.NewLine + "（2）错误源：" + er.InnerException?.Source + Environment.NewLine + "（3）错误信息：" + er.Message + Environment.NewLine + "（4）详细信息：" + er.InnerException?.Message + Environment.NewLine + "（5）报错区域：" + er.InnerException?.StackTrace);
             }
         }
 
@@ -116,7 +116,7 @@ namespace zenmevik
                 MainWindow ma = Current.Windows.Cast<Window>().FirstOrDefault(window => window is MainWindow) as MainWindow;
 
 
-                if (jObject["TxRecordID"] != null)
+                if (jObject["newversioncode"] != null)
                 {
                     string newversioncode = jObject["newversioncode"].ToString();
                     // The expected format is "version|control", and a control of "1" makes the

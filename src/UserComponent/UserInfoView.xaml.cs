@@ -124,7 +124,8 @@ namespace zenmevik.UserComponent
         public async void initRecordsOfConsumption()
         {
             JObject bills = await RequestApi.getBills();
-            // A null response leaves both the list and the panels unchanged.
+            // A null response leaves both the list and the panels unchanged. The records panel is
+            // shown only if its tab is still the selected one when the bills arrive.
             if (bills != null)
             {
                 var NewRecordsOfConsumptionList = new List<RecordsOfConsumptionModle>();
@@ -133,7 +134,7 @@ namespace zenmevik.UserComponent
                 if (bills["history"].ToString() == "")
                 {
                     this.chooseOneOfTheConsumptionRecords.Visibility = Visibility.Visible;
-                    this.visibilityRecordsOfConsumption.Visibility = Visibility.Visible;
+                    this.visibilityRecordsOfConsumption.Visibility = this.userInfoMenu2.IsChecked == true ? Visibility.Visible : Visibility.Hidden;
                 }
                 else
                 {
@@ -157,7 +158,7 @@ namespace zenmevik.UserComponent
                     this.recordsOfConsumptionList.Clear();
                     this.recordsOfConsumptionList = NewRecordsOfConsumptionList;
                     this.chooseOneOfTheConsumptionRecords.Visibility = Visibility.Hidden;
-                    this.visibilityRecordsOfConsumption.Visibility = Visibility.Visible;
+                    this.visibilityRecordsOfConsumption.Visibility = this.userInfoMenu2.IsChecked == true ? Visibility.Visible : Visibility.Hidden;
                 }
             }
         }
@@ -431,6 +432,11 @@ namespace zenmevik.UserComponent
         /// <param name="e"></param>
         private async void FlushVipInfo(object sender, MouseButtonEventArgs e)
         {
+            // 倒计时中再点击不再重复刷新
+            if (this.flushVip.Text != "刷新会员")
+            {
+                return;
+            }
             int countdown = 5; // 倒计时秒数
 
             // Counts down from 4 to 0, five one-second steps, so the request goes out about five

@@ -73,6 +73,8 @@ public partial class VipView : UserControl
 
         this.dseconds = Tools.GetTimeStamp();
         this.Loaded += VipView_Loaded;
+        // 关闭时停止倒计时，再次打开时由VipView_Loaded重新开始
+        this.Unloaded += (s, e) => _timer?.Stop();
 	}
 
     async void VipView_Loaded(object sender, RoutedEventArgs e)

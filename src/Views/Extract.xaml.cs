@@ -218,7 +218,7 @@ namespace zenmevik.Views
             fileDialog.Title = $"{Common.APP.AppName}-选择音视频文件";
             fileDialog.RestoreDirectory = true;
             fileDialog.Multiselect = true;
-            fileDialog.Filter = "音视频文件|*.mp3;*.mp4;*.mav;*.acc;*.ops";
+            fileDialog.Filter = "音视频文件|*.mp3;*.mp4;*.wav;*.aac;*.ops";
             if ((bool)fileDialog.ShowDialog())
             {
                 string filePath = fileDialog.FileName;
@@ -352,11 +352,17 @@ namespace zenmevik.Views
             // 实例化一个定时器
             DispatcherTimer timer = new DispatcherTimer();
             timer.Interval = TimeSpan.FromMilliseconds(1000); // 设置定时器间隔时间为1000毫秒
+            // 上一次查询未返回时跳过本次，避免同一结果处理两次
+            bool querying = false;
             timer.Tick += async (s, e) =>
             {
-
-
+                if (querying)
+                {
+                    return;
+                }
+                querying = true;
                 JObject tansResultObject = await Api.RequestApi.GetTransResult(new JObject() { { "taskId", taskId } });
+                querying = false;
                 if (tansResultObject["code"].ToString() != "200")
                 {
 
@@ -475,7 +481,21 @@ namespace zenmevik.Views
                 }
                 catch
                 {
-
+                    // 结果缺少字段时按解析失败处理
+                    ExtractButton.IsEnabled = true;
+                    Growl.Warning("解析失败");
+                    if ("1" == type)
+                    {
+                        loading_improtCopywritingForLink.Visibility = Visibility.Hidden;
+                    }
+                    if ("2" == type)
+                    {
+                        loading_improtCopywritingForMedio.Visibility = Visibility.Hidden;
+                    }
+                    if ("3" == type)
+                    {
+                        loading_improtCopywritingForText.Visibility = Visibility.Hidden;
+                    }
                     timer.Stop(); // 终止定时器
                 }
 
