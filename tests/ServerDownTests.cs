@@ -27,8 +27,8 @@ namespace zenmevik.Tests
             listener.Stop();
             UserInfo.UpdateSettingString("server", "http://127.0.0.1:" + port);
             string last = null;
-            NewRequest.MyDelegate handler = chunk => last = chunk;
-            NewRequest.MyEvent14013 += handler;
+            NewRequest.ChunkHandler handler = chunk => last = chunk;
+            NewRequest.BdStreamNewChunkReceived += handler;
             try
             {
                 Assert.Null(await RequestApi.getPaymentInfo());
@@ -37,7 +37,7 @@ namespace zenmevik.Tests
             }
             finally
             {
-                NewRequest.MyEvent14013 -= handler;
+                NewRequest.BdStreamNewChunkReceived -= handler;
                 UserInfo.UpdateSettingString("server", server.Url);
             }
         }

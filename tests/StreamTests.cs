@@ -21,8 +21,8 @@ namespace zenmevik.Tests
         {
             await server.SignIn();
             var chunks = new List<string>();
-            NewRequest.MyDelegate handler = chunks.Add;
-            NewRequest.MyEvent14013 += handler;
+            NewRequest.ChunkHandler handler = chunks.Add;
+            NewRequest.BdStreamNewChunkReceived += handler;
             try
             {
                 JArray context = new JArray { new JObject { { "content", "写一首诗" }, { "role", "user" } } };
@@ -34,7 +34,7 @@ namespace zenmevik.Tests
             }
             finally
             {
-                NewRequest.MyEvent14013 -= handler;
+                NewRequest.BdStreamNewChunkReceived -= handler;
             }
         }
     }

@@ -15,28 +15,29 @@ namespace zenmevik.Api
     /// </summary>
     public class NewRequest
     {
-        public delegate void MyDelegate(string message);
+        public delegate void ChunkHandler(string message);
 
         /// <summary>pseudoBd, pseudoMaxBd</summary>
-        public static event MyDelegate MyEvent;
+        public static event ChunkHandler PseudoChunkReceived;
 
         /// <summary>bdStream</summary>
-        public static event MyDelegate MyEvent14012;
+        public static event ChunkHandler BdStreamChunkReceived;
 
         /// <summary>bdStreamNew</summary>
-        public static event MyDelegate MyEvent14013;
+        public static event ChunkHandler BdStreamNewChunkReceived;
 
         /// <summary>magicChatStream</summary>
-        public static event MyDelegate MyEvent14038;
+        public static event ChunkHandler MagicChatStreamChunkReceived;
 
-        private static void Raise(int eventId, string chunk)
+        /// <summary>Raises the event of the route's stream.</summary>
+        private static void Raise(string route, string chunk)
         {
-            MyDelegate handler = eventId == 14012 ? MyEvent14012 : eventId == 14013 ? MyEvent14013 : eventId == 14038 ? MyEvent14038 : MyEvent;
+            ChunkHandler handler = route == "/api/bdStream" ? BdStreamChunkReceived : route == "/api/bdStreamNew" ? BdStreamNewChunkReceived : route == "/api/magicChatStream" ? MagicChatStreamChunkReceived : PseudoChunkReceived;
             handler?.Invoke(chunk);
         }
 
         /// <summary>Posts the body and raises the reply's text chunk by chunk; answers the whole text, or null on failure.</summary>
-        internal static async Task<string> Stream(string route, JObject body, int eventId)
+        internal static async Task<string> Stream(string route, JObject body)
         {
             string text = "";
             try
@@ -59,7 +60,7 @@ namespace zenmevik.Api
                             {
                                 string chunk = new string(chars, 0, count);
                                 text += chunk;
-                                Raise(eventId, chunk);
+                                Raise(route, chunk);
                             }
                         }
                     }
@@ -67,13 +68,13 @@ namespace zenmevik.Api
             }
             catch (Exception)
             {
-                Raise(eventId, "服务器超时，请联系客服或稍后重试|");
+                Raise(route, "服务器超时，请联系客服或稍后重试|");
                 return null;
             }
             if (!text.EndsWith("|"))
             {
                 text += "|";
-                Raise(eventId, "|");
+                Raise(route, "|");
             }
             return text;
         }

@@ -39,34 +39,34 @@ namespace zenmevik.Api
             return RequestApi.Post("/api/img2ImgCommon", data);
         }
 
-        /// <summary>Raises NewRequest.MyEvent14012.</summary>
+        /// <summary>Raises NewRequest.BdStreamChunkReceived.</summary>
         public static Task<string> bdStream(JObject data)
         {
-            return NewRequest.Stream("/api/bdStream", data, 14012);
+            return NewRequest.Stream("/api/bdStream", data);
         }
 
-        /// <summary>Raises NewRequest.MyEvent14013 and answers the whole text (null on failure) after the last chunk.</summary>
+        /// <summary>Raises NewRequest.BdStreamNewChunkReceived and answers the whole text (null on failure) after the last chunk.</summary>
         public static Task<string> bdStreamNew(JObject data)
         {
-            return NewRequest.Stream("/api/bdStreamNew", data, 14013);
+            return NewRequest.Stream("/api/bdStreamNew", data);
         }
 
-        /// <summary>Raises NewRequest.MyEvent14038.</summary>
+        /// <summary>Raises NewRequest.MagicChatStreamChunkReceived.</summary>
         public static Task<string> magicChatStream(JObject data)
         {
-            return NewRequest.Stream("/api/magicChatStream", data, 14038);
+            return NewRequest.Stream("/api/magicChatStream", data);
         }
 
-        /// <summary>Raises NewRequest.MyEvent.</summary>
+        /// <summary>Raises NewRequest.PseudoChunkReceived.</summary>
         public static Task<string> pseudoBd(JObject data)
         {
-            return NewRequest.Stream("/api/pseudoBd", data, 0);
+            return NewRequest.Stream("/api/pseudoBd", data);
         }
 
-        /// <summary>Raises NewRequest.MyEvent.</summary>
+        /// <summary>Raises NewRequest.PseudoChunkReceived.</summary>
         public static Task<string> pseudoMaxBd(JObject data)
         {
-            return NewRequest.Stream("/api/pseudoMaxBd", data, 0);
+            return NewRequest.Stream("/api/pseudoMaxBd", data);
         }
     }
 }

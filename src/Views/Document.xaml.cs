@@ -41,12 +41,12 @@ namespace zenmevik.Views
             this.DataContext = model;
             //只在页面显示时接收流式输出
             this.Loaded += Document_Loaded;
-            this.Unloaded += (s, e) => NewRequest.MyEvent14038 -= MyClass_MyEvent;
+            this.Unloaded += (s, e) => NewRequest.MagicChatStreamChunkReceived -= OnChunkReceived;
         }
 
         private void Document_Loaded(object sender, RoutedEventArgs e)
         {
-            NewRequest.MyEvent14038 += MyClass_MyEvent;
+            NewRequest.MagicChatStreamChunkReceived += OnChunkReceived;
             timer?.Stop();
             result = "";
             isResult = false;
@@ -114,7 +114,7 @@ namespace zenmevik.Views
             await NewRequestApi.magicChatStream(jObject);
         }
 
-        private void MyClass_MyEvent(string message)
+        private void OnChunkReceived(string message)
         {
             _mainWindow._loading.Visibility = Visibility.Collapsed;
             if (message.Contains("次数已用") && UserInfo.GetSettingString("vipstatus") != "1")

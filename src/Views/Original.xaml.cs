@@ -55,7 +55,7 @@ namespace zenmevik.Views
             this.DataContext = viewModel;
             // Streamed result chunks arrive through this event. The handler appends each one to
             // result.
-            NewRequest.MyEvent += new NewRequest.MyDelegate(MyClass_MyEvent);
+            NewRequest.PseudoChunkReceived += OnChunkReceived;
             this.Loaded += Original_Loaded;
             this.Unloaded += Original_Unloaded;
         }
@@ -290,7 +290,7 @@ namespace zenmevik.Views
         /// New请求返回
         /// </summary>
         /// <param name="message"></param>
-        private void MyClass_MyEvent(string message)
+        private void OnChunkReceived(string message)
         {
             // Any chunk hides the overlay. A trial-exhausted message opens the subscription page
             // for non-members, and the text is still appended.

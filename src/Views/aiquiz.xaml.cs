@@ -53,7 +53,7 @@ namespace zenmevik.Views
         {
             InitializeComponent();
             // Streamed chunks of the answer arrive through this static event.
-            NewRequest.MyEvent14012 += MyClass_MyEvent;//对话
+            NewRequest.BdStreamChunkReceived += OnChunkReceived;//对话
             Loaded += AiQuiz_Loaded;
         }
         /// <summary>
@@ -245,7 +245,7 @@ namespace zenmevik.Views
             }
         }
 
-        private void MyClass_MyEvent(string message)
+        private void OnChunkReceived(string message)
         {
             result += message;
             // A chunk containing this text opens the membership page for non-members. The chunk is

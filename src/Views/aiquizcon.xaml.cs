@@ -45,8 +45,8 @@ namespace zenmevik.Views
             InitializeComponent();
             assistantModel = model;
             //对话：只在页面显示时接收流式输出
-            this.Loaded += (s, e) => NewRequest.MyEvent14013 += MyClass_MyEvent;
-            this.Unloaded += (s, e) => NewRequest.MyEvent14013 -= MyClass_MyEvent;
+            this.Loaded += (s, e) => NewRequest.BdStreamNewChunkReceived += OnChunkReceived;
+            this.Unloaded += (s, e) => NewRequest.BdStreamNewChunkReceived -= OnChunkReceived;
             Send();
         }
         /// <summary>
@@ -174,7 +174,7 @@ namespace zenmevik.Views
 
 
 
-        private void MyClass_MyEvent(string message)
+        private void OnChunkReceived(string message)
         {
             if (message.Contains("次数已用") && UserInfo.GetSettingString("vipstatus") != "1")
             {

@@ -71,10 +71,10 @@ namespace zenmevik.Views.Ai
             InitializeComponent();
             viewModel = new CustomizeAiPageViewModel();
             this.DataContext = viewModel;
-            // Every streamed chunk of a request reaches MyClass_MyEvent through this static event,
+            // Every streamed chunk of a request reaches OnChunkReceived through this static event,
             // joined while the page is on screen so that pages left behind stop listening.
             this.Loaded += CustomizeAiPage_Loaded;
-            this.Unloaded += (s, e) => NewRequest.MyEvent14038 -= MyClass_MyEvent;
+            this.Unloaded += (s, e) => NewRequest.MagicChatStreamChunkReceived -= OnChunkReceived;
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace zenmevik.Views.Ai
         /// </summary>
         private void CustomizeAiPage_Loaded(object sender, RoutedEventArgs e)
         {
-            NewRequest.MyEvent14038 += MyClass_MyEvent;
+            NewRequest.MagicChatStreamChunkReceived += OnChunkReceived;
             timer?.Stop();
             APP.BreakeOutPut = "0";
             result = "";
@@ -2111,11 +2111,11 @@ namespace zenmevik.Views.Ai
 
 
             // Any return value is discarded. The page shows only what arrives through
-            // MyClass_MyEvent.
+            // OnChunkReceived.
             await NewRequestApi.magicChatStream(jObject);
         }
 
-        private void MyClass_MyEvent(string message)
+        private void OnChunkReceived(string message)
         {
             // Hides the loading overlay that StratMake showed. This runs on every chunk, but only
             // the first one changes anything on screen.
@@ -2163,7 +2163,7 @@ namespace zenmevik.Views.Ai
         {
             if (result.Length == 0)
                 return;
-            // result can keep growing from MyClass_MyEvent while the timer runs, so each tick
+            // result can keep growing from OnChunkReceived while the timer runs, so each tick
             // reveals one more character of whatever has arrived so far. Example: with result
             // "你好|", the ticks show "你", then "你好", then "你好|". The next tick strips the marker
             // and leaves "你好".
