@@ -158,7 +158,7 @@ namespace zenmevik
                 APP.WXAppId = "YOUR_WX_APP_ID";
                 APP.WXAppKey = "YOUR_WX_APP_KEY";
                 APP.KefuImage = "https://assets.example/qrCode/win_xiezuoyu_small.jpg";
-                APP.SamllImage = "/Assets/Images/applets2.jpg";
+                APP.SmallImage = "/Assets/Images/applets2.jpg";
                 APP.LogoImage = "/Assets/Images/logo2.jpg";
                 APP.BaseUrl_advertisement = "https://ads.example/bizad/ad/xzyBd/adEvent";
                 APP.BaseUrl_advertisement2 = "https://ads.example/bizad/ad/xzyBd2/adEvent";
@@ -173,7 +173,7 @@ namespace zenmevik
                 APP.WXAppId = "YOUR_WX_APP_ID";
                 APP.WXAppKey = "YOUR_WX_APP_KEY";
                 APP.KefuImage = "https://assets.example/qrCode/win_xiezuo_small.jpg";
-                APP.SamllImage = "/Assets/Images/applets4.jpg";
+                APP.SmallImage = "/Assets/Images/applets4.jpg";
                 APP.LogoImage = "/Assets/Images/logo4.jpg";
                 APP.BaseUrl_advertisement = "https://ads.example/bizad/ad/aixzeBd/adEvent";
                 APP.BaseUrl_advertisement2 = "https://ads.example/bizad/ad/xzeBd2/adEvent";
@@ -195,7 +195,7 @@ namespace zenmevik
                 APP.WXAppId = "YOUR_WX_APP_ID";
                 APP.WXAppKey = "YOUR_WX_APP_KEY";
                 APP.KefuImage = "https://assets.example/qrCode/win_xiezuoyuan_small.jpg";
-                APP.SamllImage = "/Assets/Images/applets3.png";
+                APP.SmallImage = "/Assets/Images/applets3.png";
                 APP.LogoImage = "/Assets/Images/logo3.png";
                 APP.CompanyName = "brarelio";
                 APP.Sha1 = "YOUR_SHA1_KEY";
@@ -216,7 +216,7 @@ namespace zenmevik
                 APP.WXAppKey = "YOUR_WX_APP_KEY";
 
                 APP.KefuImage = "https://assets.example/qrCode/wx_way.jpg";
-                APP.SamllImage = "/Assets/Images/applets5.png";
+                APP.SmallImage = "/Assets/Images/applets5.png";
                 APP.LogoImage = "/Assets/Images/logo5.png";
 
                 APP.CompanyName = "valmedex";

@@ -211,7 +211,7 @@ namespace zenmevik
             LogoImage.Source = new BitmapImage(new Uri(APP.LogoImage, UriKind.Relative));
 
             APP.ShowType = "0";
-            APP.BreakeOutPut = "0";
+            APP.BreakOutput = "0";
             this.ShowStatus();
             Page_Change.NavigationService.Navigate(workSpace);
 
@@ -221,7 +221,7 @@ namespace zenmevik
         {
             Menu2.IsChecked = true;
             APP.ShowType = "1";
-            APP.BreakeOutPut = "0";
+            APP.BreakOutput = "0";
             this.ShowStatus();
             Page_Change.NavigationService.Navigate(makeWorks);
 
@@ -230,14 +230,14 @@ namespace zenmevik
         public void checkedMenu3(object sender, RoutedEventArgs e)
         {
             APP.ShowType = "2";
-            APP.BreakeOutPut = "0";
+            APP.BreakOutput = "0";
             this.ShowStatus();
             Page_Change.NavigationService.Navigate(conversion);
         }
         public void checkedMenu4(object sender, RoutedEventArgs e)
         {
             APP.ShowType = "3";
-            APP.BreakeOutPut = "0";
+            APP.BreakOutput = "0";
             this.ShowStatus();
             Page_Change.NavigationService.Navigate(aiQuiz);
         }
@@ -245,7 +245,7 @@ namespace zenmevik
         private void checkedMenu5(object sender, RoutedEventArgs e)
         {
             APP.ShowType = "4";
-            APP.BreakeOutPut = "0";
+            APP.BreakOutput = "0";
             this.ShowStatus();
             Page_Change.NavigationService.Navigate(absrtact);
         }
@@ -254,7 +254,7 @@ namespace zenmevik
         {
             Menu6.IsChecked = true;
             APP.ShowType = "5";
-            APP.BreakeOutPut = "0";
+            APP.BreakOutput = "0";
             this.ShowStatus();
             original.ChooseOriginalModel(null);
             Page_Change.NavigationService.Navigate(original);
@@ -309,7 +309,7 @@ namespace zenmevik
             {
                 CreationModel creationModel = new CreationModel();
                 var documentModel =
-                  creationModel.GetDocmentModel(model.promptId);
+                  creationModel.GetDocumentModel(model.promptId);
                 var page=new Document(documentModel);
                 page.TitleName.Text = documentModel.title;
                 page.writingModel = model;
@@ -321,7 +321,7 @@ namespace zenmevik
         private void checkedMenu7(object sender, RoutedEventArgs e)
         {
             APP.ShowType = "6";
-            APP.BreakeOutPut = "0";
+            APP.BreakOutput = "0";
             this.ShowStatus();
             Page_Change.NavigationService.Navigate(compare);
         }
@@ -331,7 +331,7 @@ namespace zenmevik
         public void checkedMenu8(object sender, RoutedEventArgs e)
         {
             APP.ShowType = "7";
-            APP.BreakeOutPut = "0";
+            APP.BreakOutput = "0";
             this.ShowStatus();
             Extract extract = new Extract();
             Page_Change.NavigationService.Navigate(extract);
@@ -340,7 +340,7 @@ namespace zenmevik
         public void checkedMenu9(object sender, RoutedEventArgs e)
         {
             APP.ShowType = "8";
-            APP.BreakeOutPut = "0";
+            APP.BreakOutput = "0";
             this.ShowStatus();
             Page_Change.NavigationService.Navigate(workList);
         }
@@ -745,7 +745,7 @@ namespace zenmevik
         #region 在线客服
         private void ShowAppletPopup(object sender, MouseEventArgs e)
         {
-            this.SamllImage.Source = new BitmapImage(new Uri(APP.SamllImage, UriKind.Relative));
+            this.SamllImage.Source = new BitmapImage(new Uri(APP.SmallImage, UriKind.Relative));
             this.showAppletPopup.IsOpen = false;
             this.showAppletPopup.IsOpen = true;
         }
@@ -1048,7 +1048,7 @@ namespace zenmevik
 
         private void SelectAiWriter(object sender,RoutedEventArgs e)
         {
-            APP.BreakeOutPut = "0";
+            APP.BreakOutput = "0";
             CreationContentModel creationModel = (sender as FrameworkElement).DataContext as CreationContentModel;
 
             CustomizeAiPage aiPage = new CustomizeAiPage();

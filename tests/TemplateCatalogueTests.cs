@@ -31,7 +31,7 @@ namespace zenmevik.Tests
             model.SelectTemplateTypeCommand.Execute("7");
             Assert.Equal("公司或产品起名", model.GetCreationContentModel("102").title);
             Assert.Null(model.GetCreationContentModel("56"));
-            Assert.Equal("公文写作", model.GetDocmentModel("151").title);
+            Assert.Equal("公文写作", model.GetDocumentModel("151").title);
         }
     }
 }

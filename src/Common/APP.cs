@@ -12,7 +12,7 @@ namespace zenmevik.Common
         public static string AppId = "winaiw";
         public static string AppName = "AI写作神器";
         public static string LogoImage = "/Assets/Images/logo1.png";
-        public static string SamllImage = "/Assets/Images/applets1.png";
+        public static string SmallImage = "/Assets/Images/applets1.png";
         public static string KefuImage = "https://assets.example/qrCode/win_aiwrite_small.jpg";
         public static string WebAIWrite = "https://www.aiwrite.example/";
         public static string WXAppId = "YOUR_WX_APP_ID";
@@ -38,7 +38,7 @@ namespace zenmevik.Common
         public static string DifferentMarket = "0";
         public static string MenuMark = "";
         public static string ShowType = "";
-        public static string BreakeOutPut = "";
+        public static string BreakOutput = "";
         public static string ChangeType = "0";
         public static string ArticleString = "";
         public static JArray OriSetArray = new JArray();

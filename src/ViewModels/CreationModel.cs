@@ -37,8 +37,8 @@ namespace zenmevik.ViewModels
             SelectTemplateTypeCommand = new RelayCommandBase();
             // The command can always execute. Every category, including the one already selected,
             // rebuilds the list.
-            SelectTemplateTypeCommand.DoCanExcute = o => true;
-            SelectTemplateTypeCommand.DoExcute = o => SelectTemplateType(o);
+            SelectTemplateTypeCommand.DoCanExecute = o => true;
+            SelectTemplateTypeCommand.DoExecute = o => SelectTemplateType(o);
         }
 
         /// <summary>
@@ -249,7 +249,7 @@ namespace zenmevik.ViewModels
         /// Looks up a document template by promptId. The list is fixed at construction, so the
         /// result does not depend on the selected category. Returns null when no id matches.
         /// </summary>
-        public DocumentsModel GetDocmentModel(string promptId)
+        public DocumentsModel GetDocumentModel(string promptId)
         {
             for (int i = 0; i < DocumentDatas.Count; i++)
             {

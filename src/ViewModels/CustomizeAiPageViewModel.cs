@@ -60,8 +60,8 @@ namespace zenmevik.ViewModels
             // The command can always run, and any parameter is passed straight to
             // SelectTemplateType.
             SelectTemplateTypeCommand = new RelayCommandBase();
-            SelectTemplateTypeCommand.DoCanExcute = o => { return true; };
-            SelectTemplateTypeCommand.DoExcute = SelectTemplateType;
+            SelectTemplateTypeCommand.DoCanExecute = o => { return true; };
+            SelectTemplateTypeCommand.DoExecute = SelectTemplateType;
         }
 
         /// <summary>

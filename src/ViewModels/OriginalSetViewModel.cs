@@ -36,7 +36,7 @@ namespace zenmevik.ViewModels
 
         /// <summary>
         /// Holds the server's "articleType" array. It stays empty until initTemplate's request
-        /// succeeds, so inserTypeName adds nothing before that.
+        /// succeeds, so insertTypeName adds nothing before that.
         /// </summary>
         JArray sArray = new JArray();
         public OriginalSetViewModel()
@@ -51,12 +51,12 @@ namespace zenmevik.ViewModels
             InitTypeList();
 
             SelectSetTypeCommand = new RelayCommandBase();
-            SelectSetTypeCommand.DoCanExcute = o => { return true; };
-            SelectSetTypeCommand.DoExcute = SelectTemplateType;
+            SelectSetTypeCommand.DoCanExecute = o => { return true; };
+            SelectSetTypeCommand.DoExecute = SelectTemplateType;
 
             SelectSetNameCommand = new RelayCommandBase();
-            SelectSetNameCommand.DoCanExcute = o => { return true; };
-            SelectSetNameCommand.DoExcute = SelectTemplateName;
+            SelectSetNameCommand.DoCanExecute = o => { return true; };
+            SelectSetNameCommand.DoExecute = SelectTemplateName;
         }
         private void initSelect()
         {
@@ -81,14 +81,14 @@ namespace zenmevik.ViewModels
                 var DictObj = (JObject)JsonConvert.DeserializeObject(DictObject["data"].ToString());
                 var styleArray = (JArray)DictObj["style"];
                 var readerArray = (JArray)DictObj["reader"];
-                // sArray must be set before insertData, because inserTypeName reads it at the end
+                // sArray must be set before insertData, because insertTypeName reads it at the end
                 // of insertData.
                 sArray = (JArray)DictObj["articleType"];
                 insertData(styleArray,readerArray);
             }
         }
         /// <summary>
-        /// The parameter must be a boxed int index into ArticleType. inserTypeName passes each loop
+        /// The parameter must be a boxed int index into ArticleType. insertTypeName passes each loop
         /// position as the first argument, so entry i is expected to report index i.
         /// </summary>
         private void SelectTemplateType(object o)
@@ -143,14 +143,14 @@ namespace zenmevik.ViewModels
                 //根据查询结果去创建界面元素
                 ReaderContent.Add(new CreationTypeModel(0, true,"0", type_name,""));
             }
-            inserTypeName();
+            insertTypeName();
         }
        /// <summary>
        /// Only the first article type starts selected, and only its templates fill ArticleName. Its
        /// first template is also written to APP.ArticleString, matching what SelectTemplateType(0)
        /// would produce. Each entry needs id, name, content and list.
        /// </summary>
-       private void inserTypeName()
+       private void insertTypeName()
         {
             // 文章类型
             for (int i = 0; i < sArray.Count; i++)

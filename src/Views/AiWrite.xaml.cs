@@ -75,7 +75,7 @@ public partial class AiWrite : Page
             //非会员
             if (Convert.ToInt32(APP.Coins) > 0)
             {
-                StratWyc();
+                StartWyc();
 
             }
             else
@@ -89,7 +89,7 @@ public partial class AiWrite : Page
             //会员一天次数
             if ((int.Parse(APP.Ailimit)) > (int.Parse(APP.Ainum)))
             {
-                StratWyc();
+                StartWyc();
             }
             else
             {
@@ -102,7 +102,7 @@ public partial class AiWrite : Page
     /// <summary>
     /// 开始生成方法
     /// </summary>
-    private async void StratWyc()
+    private async void StartWyc()
     {  
 
     }

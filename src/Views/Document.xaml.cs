@@ -88,10 +88,10 @@ namespace zenmevik.Views
                 _mainWindow.ClickVip(null, null);
                 return;
             }
-            StratMake();
+            StartMake();
         }
 
-        private async void StratMake()
+        private async void StartMake()
         {
             if ("" == inputText.Text.Trim())
             {

@@ -361,9 +361,9 @@ namespace zenmevik.Views
                     return;
                 }
                 querying = true;
-                JObject tansResultObject = await Api.RequestApi.GetTransResult(new JObject() { { "taskId", taskId } });
+                JObject transResultObject = await Api.RequestApi.GetTransResult(new JObject() { { "taskId", taskId } });
                 querying = false;
-                if (tansResultObject["code"].ToString() != "200")
+                if (transResultObject["code"].ToString() != "200")
                 {
 
                     if ("1" == type)
@@ -379,12 +379,12 @@ namespace zenmevik.Views
                         loading_improtCopywritingForText.Visibility = Visibility.Hidden;
                     }
                     ExtractButton.IsEnabled = true;
-                    MessageBox.Show(tansResultObject["message"].ToString());
+                    MessageBox.Show(transResultObject["message"].ToString());
                     timer.Stop();
                     return;
                 }
 
-                var fianlValu = Utils.DesUtil.Decrypt(tansResultObject["data"].ToString(), "YOUR_KEY");
+                var fianlValu = Utils.DesUtil.Decrypt(transResultObject["data"].ToString(), "YOUR_KEY");
 
                 JObject objects = null;
                 objects = (JObject)JsonConvert.DeserializeObject(fianlValu);

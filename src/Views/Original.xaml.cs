@@ -305,7 +305,7 @@ namespace zenmevik.Views
             // the running timer keeps reading.
             if (!isResult)
             {
-                StartAnmiton();
+                StartAnimation();
                 isResult = true;
             }
         }
@@ -321,7 +321,7 @@ namespace zenmevik.Views
         /// 接口轮询
         /// </summary>
         DispatcherTimer timer;
-        private void StartAnmiton()
+        private void StartAnimation()
         {
             // One more character is shown every 15 ms. For example, a 300-character result takes
             // about 4.5 s to type out.

@@ -122,23 +122,23 @@ namespace zenmevik.Views
 
         private void DockPanel_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            Qusetion(question1.Text);
+            Question(question1.Text);
         }
         private void DockPanel_MouseLeftButtonDown2(object sender, MouseButtonEventArgs e)
         {
-            Qusetion(question2.Text);
+            Question(question2.Text);
         }
         private void DockPanel_MouseLeftButtonDown3(object sender, MouseButtonEventArgs e)
         {
-            Qusetion(question3.Text);
+            Question(question3.Text);
         }
         private void DockPanel_MouseLeftButtonDown4(object sender, MouseButtonEventArgs e)
         {
-            Qusetion(question4.Text);
+            Question(question4.Text);
         }
         private void DockPanel_MouseLeftButtonDown5(object sender, MouseButtonEventArgs e)
         {
-            Qusetion(question5.Text);
+            Question(question5.Text);
         }
         private void ClickSend(object sender, MouseButtonEventArgs e)
         {
@@ -148,7 +148,7 @@ namespace zenmevik.Views
                 Growl.Info("请输入文本");
                 return;
             }
-            Qusetion(questionText.Text);
+            Question(questionText.Text);
         }
         private void MyTextBox_KeyDown(object sender, KeyEventArgs e)
         {
@@ -160,14 +160,14 @@ namespace zenmevik.Views
                     Growl.Info("请输入文本");
                     return;
                 }
-                Qusetion(questionText.Text);
+                Question(questionText.Text);
             }
         }
         /// <summary>
         /// Without a user id the login opens instead. Non-members need trial coins above zero, and
         /// members go straight through. Coins are only checked here, not deducted.
         /// </summary>
-        private void Qusetion(string text)
+        private void Question(string text)
         {
             if (isWriting)
             {
@@ -256,11 +256,11 @@ namespace zenmevik.Views
             }
             if (isResult != true)//结尾请忽视吧，是为了控制AI的回答流式输出。
             {
-                StartAnmiton();
+                StartAnimation();
                 isResult = true;
             }
         }
-        private void StartAnmiton()
+        private void StartAnimation()
         {
             // One character is revealed per 15 ms tick, so a 200-character answer takes about 3
             // seconds to type out.

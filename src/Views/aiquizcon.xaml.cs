@@ -106,7 +106,7 @@ namespace zenmevik.Views
                     int coins = Convert.ToInt32(APP.Coins);
                     if (coins > 0)
                     {
-                        StratQuestion();
+                        StartQuestion();
                     }
                     else
                     {
@@ -116,7 +116,7 @@ namespace zenmevik.Views
                 }
                 else
                 {
-                    StratQuestion();
+                    StartQuestion();
                 }
             }
         }
@@ -125,7 +125,7 @@ namespace zenmevik.Views
         /// turn. If the response is null, the question stays in the context with no answer after
         /// it.
         /// </summary>
-        private async void StratQuestion()
+        private async void StartQuestion()
         {
             JObject objone = new JObject();
             objone.Add("content", questionText.Text);
@@ -183,13 +183,13 @@ namespace zenmevik.Views
             result += message;
             if (isResult!=true)//结尾请忽视吧，是为了控制AI的回答流式输出。
             {
-                StartAnmiton();
+                StartAnimation();
                 isResult = true;
 
             }
         }
         #region 控制AI打印字数的Timer
-        private void StartAnmiton()
+        private void StartAnimation()
         {
             timer = new DispatcherTimer
             {

@@ -40,17 +40,17 @@ namespace zenmevik.Views.Ai
         private CustomizeAiPageViewModel viewModel;
 
         /// <summary>
-        /// Set by ChooseOneOfMenuList and compared by exact string in StratMake.
+        /// Set by ChooseOneOfMenuList and compared by exact string in StartMake.
         /// </summary>
         private string title="";
         /// <summary>
         /// Option values used in requests until the user clicks a different choice.
         /// </summary>
         private string zdyStyle = "有说服力";
-        private string zdyLanugh = "中文";
+        private string zdyLanguage = "中文";
         private string jihua = "日报";
         private string zhongcao = "通用";
-        private string xmtConteng = "公众号文章的灵感";
+        private string xmtContent = "公众号文章的灵感";
         private string cuisines = "鲁菜";
         private string poesy = "讽刺诗";
         /// <summary>
@@ -85,7 +85,7 @@ namespace zenmevik.Views.Ai
         {
             NewRequest.MagicChatStreamChunkReceived += OnChunkReceived;
             timer?.Stop();
-            APP.BreakeOutPut = "0";
+            APP.BreakOutput = "0";
             result = "";
             isResult = false;
             currentIndex = 0;
@@ -119,7 +119,7 @@ namespace zenmevik.Views.Ai
         private void Lau_click(object sender, RoutedEventArgs e)
         {
             RadioButton rBtn = (RadioButton)sender;
-            zdyLanugh = (string)rBtn.Content;
+            zdyLanguage = (string)rBtn.Content;
         }
 
         private void Cuisines_click(object sender, RoutedEventArgs e)
@@ -131,7 +131,7 @@ namespace zenmevik.Views.Ai
         private void Xmt_content_click(object sender, RoutedEventArgs e)
         {
             RadioButton rBtn = (RadioButton)sender;
-            xmtConteng = (string)rBtn.Content;
+            xmtContent = (string)rBtn.Content;
         }
 
         private void Poesy_click(object sender, RoutedEventArgs e)
@@ -171,7 +171,7 @@ namespace zenmevik.Views.Ai
                 // and every branch below checks the length again before indexing.
                 if(writingModel.conditions.Length > 0)
                 {
-                     // The pieces are read back by position, in the order StratMake writes
+                     // The pieces are read back by position, in the order StartMake writes
                      // writingModel.conditions for the same template. That order is not always the
                      // order sent in the request. A '|' inside any saved field text adds an extra
                      // piece and shifts every later position.
@@ -180,13 +180,13 @@ namespace zenmevik.Views.Ai
             }
 
             // Tone and language return to their defaults on every template open. jihua, cuisines,
-            // xmtConteng and poesy keep whatever was last clicked. A restored record's choices
+            // xmtContent and poesy keep whatever was last clicked. A restored record's choices
             // replace these below, through the init methods.
             zdyStyle = "有说服力";
-            zdyLanugh = "中文";
+            zdyLanguage = "中文";
 
             // Titles are matched by exact string. Each one must equal the menu's title and the
-            // matching branch in StratMake. This method only ever shows panels; it never collapses
+            // matching branch in StartMake. This method only ever shows panels; it never collapses
             // one.
             if (templateModel.title == "智能写作")
             {
@@ -861,7 +861,7 @@ namespace zenmevik.Views.Ai
                 Int32 newValue = Convert.ToInt32(APP.Coins);
                 if (newValue > 0)
                 {
-                    StratMake();
+                    StartMake();
                 }
                 else
                 {
@@ -872,7 +872,7 @@ namespace zenmevik.Views.Ai
             }
             else
             {
-                StratMake();
+                StartMake();
             }
         }
 
@@ -882,7 +882,7 @@ namespace zenmevik.Views.Ai
         /// fixed promptId, and records the inputs in writingModel.conditions for a later restore.
         /// The untrimmed text is what gets sent; only 文章开头段 sends its field trimmed.
         /// </summary>
-        private async void StratMake()
+        private async void StartMake()
         {
             JObject jObject = new JObject();
             JArray array = new JArray();
@@ -942,7 +942,7 @@ namespace zenmevik.Views.Ai
 
                 // Positions in this array are the order sent with promptId 71: language, tone,
                 // keywords, title, outline, content.
-                array.Add(zdyLanugh);
+                array.Add(zdyLanguage);
                 array.Add(zdyStyle);
                 array.Add(Quanwen3.Text);
                 array.Add(Quanwen1.Text);
@@ -956,7 +956,7 @@ namespace zenmevik.Views.Ai
                 // restore reads as arr[0] to arr[5]. The request array above uses a different
                 // order. Keep this string in step with ChooseOneOfMenuList; the request order can
                 // change on its own.
-                writingModel.conditions = zdyStyle + "|" + zdyLanugh + "|" + Quanwen1.Text + "|" + Quanwen2.Text + "|" + Quanwen3.Text + "|" + Quanwen4.Text;
+                writingModel.conditions = zdyStyle + "|" + zdyLanguage + "|" + Quanwen1.Text + "|" + Quanwen2.Text + "|" + Quanwen3.Text + "|" + Quanwen4.Text;
 
             }
             else if (title == "日报/周报/月报")
@@ -1118,13 +1118,13 @@ namespace zenmevik.Views.Ai
 
                 // The request sends language, content, occasion. The stored string is
                 // language|occasion|content to match the restore.
-                array.Add(zdyLanugh);
+                array.Add(zdyLanguage);
                 array.Add(Fayan2.Text);
                 array.Add(Fayan1.Text);
                 jObject.Add("conditions", array);
                 jObject.Add("promptId", "97");
 
-                writingModel.conditions = zdyLanugh + "|" + Fayan1.Text + "|" + Fayan2.Text;
+                writingModel.conditions = zdyLanguage + "|" + Fayan1.Text + "|" + Fayan2.Text;
             }
             else if (title == "日程计划")
             {
@@ -1239,10 +1239,10 @@ namespace zenmevik.Views.Ai
 
                 // This template uses named keys under "conditionsMap" instead of a positional
                 // array. "num" is the raw word-count box text and can be empty. The tone and
-                // language come from zdyStyle and zdyLanugh.
-                jObject1.Add("content", xmtConteng);
+                // language come from zdyStyle and zdyLanguage.
+                jObject1.Add("content", xmtContent);
                 jObject1.Add("tone", zdyStyle);
-                jObject1.Add("language", zdyLanugh);
+                jObject1.Add("language", zdyLanguage);
                 jObject1.Add("keywords", Xinmeiti.Text);
                 jObject1.Add("num", count.Text);
 
@@ -1251,7 +1251,7 @@ namespace zenmevik.Views.Ai
 
                 // Stored as content type|tone|language|keywords|count, which the restore reads in
                 // the same five positions.
-                writingModel.conditions = xmtConteng + "|" + zdyStyle + "|" + zdyLanugh + "|" + Xinmeiti.Text + "|" + count.Text;
+                writingModel.conditions = xmtContent + "|" + zdyStyle + "|" + zdyLanguage + "|" + Xinmeiti.Text + "|" + count.Text;
             }
             else if (title == "新媒体文章标题")
             {
@@ -2117,7 +2117,7 @@ namespace zenmevik.Views.Ai
 
         private void OnChunkReceived(string message)
         {
-            // Hides the loading overlay that StratMake showed. This runs on every chunk, but only
+            // Hides the loading overlay that StartMake showed. This runs on every chunk, but only
             // the first one changes anything on screen.
             _mainWindow._loading.Visibility = Visibility.Collapsed;
             // A message containing "次数已用" sends non-members to the VIP page. Members only see the
@@ -2139,7 +2139,7 @@ namespace zenmevik.Views.Ai
             // Back are refused.
             if (!isResult)
             {
-                StartAnmiton();
+                StartAnimation();
                 isResult = true;
             }
         }
@@ -2148,7 +2148,7 @@ namespace zenmevik.Views.Ai
         /// Each call creates a new timer. The field keeps the latest one so that Loaded and
         /// Timer_Tick can stop it.
         /// </summary>
-        private void StartAnmiton()
+        private void StartAnimation()
         {
             timer = new System.Windows.Threading.DispatcherTimer();
             // One character per tick. At 15 ms that is at most about 66 characters a second, so a
@@ -2236,7 +2236,7 @@ namespace zenmevik.Views.Ai
         }
 
         /// <summary>
-        /// Saves into the page's own writingModel, whose conditions StratMake filled. A saved
+        /// Saves into the page's own writingModel, whose conditions StartMake filled. A saved
         /// record therefore carries the inputs that ChooseOneOfMenuList restores. question holds
         /// the template title, and createTime is local time as "yyyy-MM-dd HH:mm:ss". When
         /// isSaveModel reports the model as already stored, nothing is inserted.
@@ -2365,7 +2365,7 @@ namespace zenmevik.Views.Ai
 
         /// <summary>
         /// Same matching rule as initToneTypes, applied to LanguageTypes. The matched value also
-        /// becomes zdyLanugh, as a click through Lau_click would.
+        /// becomes zdyLanguage, as a click through Lau_click would.
         /// </summary>
         private void initLanguageTypes(string value)
         {
@@ -2376,7 +2376,7 @@ namespace zenmevik.Views.Ai
                 if (model.type.Equals(value))
                 {
                     model.isChecked = true;
-                    zdyLanugh = value;
+                    zdyLanguage = value;
                 }
                 else
                 {
@@ -2450,7 +2450,7 @@ namespace zenmevik.Views.Ai
         }
 
         /// <summary>
-        /// Same matching rule for the content-type list. The matched value also becomes xmtConteng.
+        /// Same matching rule for the content-type list. The matched value also becomes xmtContent.
         /// </summary>
         private void initWriterContentTypes(string value)
         {
@@ -2461,7 +2461,7 @@ namespace zenmevik.Views.Ai
                 if (model.type.Equals(value))
                 {
                     model.isChecked = true;
-                    xmtConteng = value;
+                    xmtContent = value;
                 }
                 else
                 {
