@@ -18,7 +18,6 @@ namespace zenmevik
     {
         protected override void OnStartup(StartupEventArgs e)
         {
-            var currentDirectory = Environment.CurrentDirectory;
             // Runs first because it sets the brand fields and the machine identifier that the
             // later steps read.
             GetMachineId();
@@ -31,7 +30,7 @@ namespace zenmevik
             base.OnStartup(e);
             // Only exceptions raised on the dispatcher thread after this point reach the handler;
             // anything thrown earlier in startup is not logged here.
-            this.DispatcherUnhandledException += new DispatcherUnhandledExceptionEventHandler(App_DispatcherUnhandledException);
+            this.DispatcherUnhandledException += App_DispatcherUnhandledException;
             Advertisement.GetAdCode();
         }
 
@@ -84,8 +83,8 @@ namespace zenmevik
                 // This download runs synchronously and blocks startup. Any failure is swallowed,
                 // so startup continues without storing an IP. The stored value is the raw response
                 // body.
-                string jsonStr = (new System.Net.WebClient()).DownloadString("http://api.ipify.org");
-                UserInfo.UpdateSettingString("ExternalIp", jsonStr);
+                string ip = new System.Net.WebClient().DownloadString("http://api.ipify.org");
+                UserInfo.UpdateSettingString("ExternalIp", ip);
             }
             catch (Exception ex)
             {
@@ -95,10 +94,10 @@ namespace zenmevik
          
         async void GetControl()
         {
-            string str = System.IO.Path.Combine(System.IO.Directory.GetCurrentDirectory(), "AI写作神器.old");
-            if (System.IO.File.Exists(str))
+            string backup = System.IO.Path.Combine(System.IO.Directory.GetCurrentDirectory(), "AI写作神器.old");
+            if (System.IO.File.Exists(backup))
             {
-                System.IO.File.Delete(str);
+                System.IO.File.Delete(backup);
             }
             var jObject = await RequestApi.GrayControl();
             // The reply is acted on only when status is "0".
@@ -113,7 +112,7 @@ namespace zenmevik
                     APP.TxRecordID = jObject["TxRecordID"].ToString();
                 }
 
-                MainWindow ma = Current.Windows.Cast<Window>().FirstOrDefault(window => window is MainWindow) as MainWindow;
+                MainWindow mainWindow = Current.Windows.Cast<Window>().FirstOrDefault(window => window is MainWindow) as MainWindow;
 
 
                 if (jObject["newversioncode"] != null)
@@ -131,11 +130,11 @@ namespace zenmevik
                     {
                         if ("1" == control)
                         {
-                            ma.mandatoryUpdate();
+                            mainWindow.mandatoryUpdate();
                         }
                         else
                         {
-                            ma.upgrade();
+                            mainWindow.upgrade();
                         }
                     }
 

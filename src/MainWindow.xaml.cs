@@ -801,23 +801,23 @@ namespace zenmevik
         {
             if (this.showMenuList0.Visibility == Visibility.Visible)
             {
-                List<CreationContentModel> reportModels =
+                List<CreationContentModel> templates =
              JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas"))
           .GroupBy(item => item.type).FirstOrDefault(g => g.Key == "1").ToList();
                 if (title!="")
                 {
-                    foreach (var ss in reportModels)
+                    foreach (var model in templates)
                     {
-                        if (ss.title == title)
+                        if (model.title == title)
                         {
-                            ss.IsChecked = true;
+                            model.IsChecked = true;
                         }
                     }
 
 
                 }
 
-                this.menuList0_.ItemsSource = reportModels;
+                this.menuList0_.ItemsSource = templates;
                 ChangeStatus("0");
 
             }
@@ -833,21 +833,21 @@ namespace zenmevik
         {
             if (this.showMenuList1.Visibility == Visibility.Visible)
             {
-                List<CreationContentModel> reportModels1 =
+                List<CreationContentModel> templates =
              JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas"))
           .GroupBy(item => item.type).FirstOrDefault(g => g.Key == "2").ToList();
                 if (title != "")
                 {
-                    foreach (var ss in reportModels1)
+                    foreach (var model in templates)
                     {
-                        if (ss.title == title)
+                        if (model.title == title)
                         {
-                            ss.IsChecked = true;
+                            model.IsChecked = true;
                         }
                     }
 
                 }
-                this.menuList1_.ItemsSource = reportModels1;
+                this.menuList1_.ItemsSource = templates;
                 ChangeStatus("1");
 
             }
@@ -864,21 +864,21 @@ namespace zenmevik
         {
             if (this.showMenuList2.Visibility == Visibility.Visible)
             {
-                List<CreationContentModel> reportModels2 =
+                List<CreationContentModel> templates =
              JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas"))
           .GroupBy(item => item.type).FirstOrDefault(g => g.Key == "3").ToList();
                 if (title != "")
                 {
-                    foreach (var ss in reportModels2)
+                    foreach (var model in templates)
                     {
-                        if (ss.title == title)
+                        if (model.title == title)
                         {
-                            ss.IsChecked = true;
+                            model.IsChecked = true;
                         }
                     }
 
                 }
-                this.menuList2_.ItemsSource = reportModels2;
+                this.menuList2_.ItemsSource = templates;
                 ChangeStatus("2");
 
             }
@@ -895,21 +895,21 @@ namespace zenmevik
         {
             if (this.showMenuList3.Visibility == Visibility.Visible)
             {
-                List<CreationContentModel> reportModels3 =
+                List<CreationContentModel> templates =
              JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas"))
           .GroupBy(item => item.type).FirstOrDefault(g => g.Key == "4").ToList();
                 if (title != "")
                 {
-                    foreach (var ss in reportModels3)
+                    foreach (var model in templates)
                     {
-                        if (ss.title == title)
+                        if (model.title == title)
                         {
-                            ss.IsChecked = true;
+                            model.IsChecked = true;
                         }
                     }
 
                 }
-                this.menuList3_.ItemsSource = reportModels3;
+                this.menuList3_.ItemsSource = templates;
                 ChangeStatus("3");
 
             }
@@ -926,21 +926,21 @@ namespace zenmevik
         {
             if (this.showMenuList4.Visibility == Visibility.Visible)
             {
-                List<CreationContentModel> reportModels4 =
+                List<CreationContentModel> templates =
              JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas"))
           .GroupBy(item => item.type).FirstOrDefault(g => g.Key == "5").ToList();
                 if (title != "")
                 {
-                    foreach (var ss in reportModels4)
+                    foreach (var model in templates)
                     {
-                        if (ss.title == title)
+                        if (model.title == title)
                         {
-                            ss.IsChecked = true;
+                            model.IsChecked = true;
                         }
                     }
 
                 }
-                this.menuList4_.ItemsSource = reportModels4;
+                this.menuList4_.ItemsSource = templates;
                 ChangeStatus("4");
 
             }
@@ -957,21 +957,21 @@ namespace zenmevik
         {
             if (this.showMenuList5.Visibility == Visibility.Visible)
             {
-                List<CreationContentModel> reportModels5 =
+                List<CreationContentModel> templates =
              JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas"))
           .GroupBy(item => item.type).FirstOrDefault(g => g.Key == "6").ToList();
                 if (title != "")
                 {
-                    foreach (var ss in reportModels5)
+                    foreach (var model in templates)
                     {
-                        if (ss.title == title)
+                        if (model.title == title)
                         {
-                            ss.IsChecked = true;
+                            model.IsChecked = true;
                         }
                     }
 
                 }
-                this.menuList5_.ItemsSource = reportModels5;
+                this.menuList5_.ItemsSource = templates;
                 ChangeStatus("5");
 
             }
@@ -988,21 +988,21 @@ namespace zenmevik
         {
             if (this.showMenuList6.Visibility == Visibility.Visible)
             {
-                List<CreationContentModel> reportModels6 =
+                List<CreationContentModel> templates =
              JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas"))
           .GroupBy(item => item.type).FirstOrDefault(g => g.Key == "7").ToList();
                 if (title != "")
                 {
-                    foreach (var ss in reportModels6)
+                    foreach (var model in templates)
                     {
-                        if (ss.title == title)
+                        if (model.title == title)
                         {
-                            ss.IsChecked = true;
+                            model.IsChecked = true;
                         }
                     }
 
                 }
-                this.menuList6_.ItemsSource = reportModels6;
+                this.menuList6_.ItemsSource = templates;
                 ChangeStatus("6");
 
             }
@@ -1019,21 +1019,21 @@ namespace zenmevik
         {
             if (this.showMenuList7.Visibility == Visibility.Visible)
             {
-                List<CreationContentModel> reportModels7 =
+                List<CreationContentModel> templates =
              JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas"))
           .GroupBy(item => item.type).FirstOrDefault(g => g.Key == "8").ToList();
                 if (title != "")
                 {
-                    foreach (var ss in reportModels7)
+                    foreach (var model in templates)
                     {
-                        if (ss.title == title)
+                        if (model.title == title)
                         {
-                            ss.IsChecked = true;
+                            model.IsChecked = true;
                         }
                     }
 
                 }
-                this.menuList7_.ItemsSource = reportModels7;
+                this.menuList7_.ItemsSource = templates;
                 ChangeStatus("7");
 
             }
@@ -1065,125 +1065,125 @@ namespace zenmevik
             this.title=templateModel.title;
             if (templateModel.type == "1")
             {
-                List<CreationContentModel> reportModels =
+                List<CreationContentModel> templates =
              JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas"))
           .GroupBy(item => item.type).FirstOrDefault(g => g.Key == "1").ToList();
-                foreach (var ss in reportModels)
+                foreach (var model in templates)
                 {
-                    if (ss.title == title)
+                    if (model.title == title)
                     {
-                        ss.IsChecked = true;
+                        model.IsChecked = true;
                     }
                 }
-                this.menuList0_.ItemsSource = reportModels;
+                this.menuList0_.ItemsSource = templates;
                 ChangeStatus("0");
 
             }
             else if (templateModel.type == "2")
             {
-                List<CreationContentModel> reportModels1 =
+                List<CreationContentModel> templates =
              JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas"))
           .GroupBy(item => item.type).FirstOrDefault(g => g.Key == "2").ToList();
-                foreach (var ss in reportModels1)
+                foreach (var model in templates)
                 {
-                    if (ss.title == title)
+                    if (model.title == title)
                     {
-                        ss.IsChecked = true;
+                        model.IsChecked = true;
                     }
                 }
-                this.menuList1_.ItemsSource = reportModels1;
+                this.menuList1_.ItemsSource = templates;
                 ChangeStatus("1");
             }
             else if(templateModel.type == "3")
             {
-                List<CreationContentModel> reportModels2 =
+                List<CreationContentModel> templates =
              JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas"))
           .GroupBy(item => item.type).FirstOrDefault(g => g.Key == "3").ToList();
-                foreach (var ss in reportModels2)
+                foreach (var model in templates)
                 {
-                    if (ss.title == title)
+                    if (model.title == title)
                     {
-                        ss.IsChecked = true;
+                        model.IsChecked = true;
                     }
                 }
-                this.menuList2_.ItemsSource = reportModels2;
+                this.menuList2_.ItemsSource = templates;
                 ChangeStatus("2");
             } 
             else if(templateModel.type == "4")
             {
-                List<CreationContentModel> reportModels3 =
+                List<CreationContentModel> templates =
             JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas"))
          .GroupBy(item => item.type).FirstOrDefault(g => g.Key == "4").ToList();
-                foreach (var ss in reportModels3)
+                foreach (var model in templates)
                 {
-                    if (ss.title == title)
+                    if (model.title == title)
                     {
-                        ss.IsChecked = true;
+                        model.IsChecked = true;
                     }
                 }
-                this.menuList3_.ItemsSource = reportModels3;
+                this.menuList3_.ItemsSource = templates;
                 ChangeStatus("3");
             }
             else if(templateModel.type == "5")
             {
-                List<CreationContentModel> reportModels4 =
+                List<CreationContentModel> templates =
             JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas"))
          .GroupBy(item => item.type).FirstOrDefault(g => g.Key == "5").ToList();
-                foreach (var ss in reportModels4)
+                foreach (var model in templates)
                 {
-                    if (ss.title == title)
+                    if (model.title == title)
                     {
-                        ss.IsChecked = true;
+                        model.IsChecked = true;
                     }
                 }
-                this.menuList4_.ItemsSource = reportModels4;
+                this.menuList4_.ItemsSource = templates;
                 ChangeStatus("4");
             }
             else if(templateModel.type == "6")
             {
-                List<CreationContentModel> reportModels5 =
+                List<CreationContentModel> templates =
             JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas"))
          .GroupBy(item => item.type).FirstOrDefault(g => g.Key == "6").ToList();
-                foreach (var ss in reportModels5)
+                foreach (var model in templates)
                 {
-                    if (ss.title == title)
+                    if (model.title == title)
                     {
-                        ss.IsChecked = true;
+                        model.IsChecked = true;
                     }
                 }
-                this.menuList5_.ItemsSource = reportModels5;
+                this.menuList5_.ItemsSource = templates;
                 ChangeStatus("5");
             }
             else if(templateModel.type == "7")
             {
-                List<CreationContentModel> reportModels6 =
+                List<CreationContentModel> templates =
             JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas"))
          .GroupBy(item => item.type).FirstOrDefault(g => g.Key == "7").ToList();
-                foreach (var ss in reportModels6)
+                foreach (var model in templates)
                 {
-                    if (ss.title == title)
+                    if (model.title == title)
                     {
-                        ss.IsChecked = true;
+                        model.IsChecked = true;
                     }
                 }
 
-                this.menuList6_.ItemsSource = reportModels6;
+                this.menuList6_.ItemsSource = templates;
                 ChangeStatus("6");
             }
             else if(templateModel.type == "8")
             {
-                List<CreationContentModel> reportModels7 =
+                List<CreationContentModel> templates =
             JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas"))
          .GroupBy(item => item.type).FirstOrDefault(g => g.Key == "8").ToList();
-                foreach (var ss in reportModels7)
+                foreach (var model in templates)
                 {
-                    if (ss.title == title)
+                    if (model.title == title)
                     {
-                        ss.IsChecked = true;
+                        model.IsChecked = true;
                     }
                 }
 
-                this.menuList7_.ItemsSource = reportModels7;
+                this.menuList7_.ItemsSource = templates;
                 ChangeStatus("7");
 
             }
@@ -1498,7 +1498,7 @@ namespace zenmevik
             else
             {
                 //过滤出来的结果集
-                var listresult = ((JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas"))).Where(a => a.title.Contains(this.filtMenuList.Text.Trim())).ToList()).Distinct().ToList();
+                var listresult = JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas")).Where(a => a.title.Contains(this.filtMenuList.Text.Trim())).Distinct().ToList();
                 this.menuList_.ItemsSource = listresult;
                 this.menuList.Visibility = Visibility.Collapsed;
                 this.filterMenuList.Visibility = Visibility.Visible;
