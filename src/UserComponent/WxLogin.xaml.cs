@@ -26,9 +26,9 @@ public partial class WxLogin : Window
     {
         InitializeComponent();
 
-        WebBrowserOverlay wbtest = new WebBrowserOverlay(this.BdBrowser);
+        WebBrowserOverlay overlay = new WebBrowserOverlay(this.BdBrowser);
 
-        WebBrowser wb = wbtest.WebBrowser;
+        WebBrowser wb = overlay.WebBrowser;
 
         // A random 16-byte state, sent as 32 hex characters. Only a redirect carrying this same
         // value is accepted as this window's login.

@@ -32,7 +32,7 @@ namespace zenmevik.Utils
                     // sends no code.
                     newData.Add("eventType", "25");
                     newData.Add("code", Common.APP.AdvertiseCode);
-                    newData.Add("ip", UserInfo.GetSettingString("ExternalIp").ToString());
+                    newData.Add("ip", UserInfo.GetSettingString("ExternalIp"));
                     if (Common.APP.AdDf == "bd1")
                     {
                         await RequestApi.Advertisement(newData);
@@ -55,7 +55,7 @@ namespace zenmevik.Utils
                         {
                             {"click_id","" },
                             {"eventType","1" },
-                            {"ip",UserInfo.GetSettingString("ExternalIp").ToString()},
+                            {"ip",UserInfo.GetSettingString("ExternalIp")},
                         });
                     }
                 }
@@ -82,7 +82,7 @@ namespace zenmevik.Utils
                 data.Add("click_id", "");
                 data.Add("eventType", "10");
                 data.Add("fee", fee);
-                data.Add("ip", UserInfo.GetSettingString("ExternalIp").ToString());
+                data.Add("ip", UserInfo.GetSettingString("ExternalIp"));
                 data.Add("code", Common.APP.AdvertiseCode);
                 if (Common.APP.AdDf == "bd1")
                 {
@@ -108,7 +108,7 @@ namespace zenmevik.Utils
                     newData.Add("eventType", "2");
                     newData.Add("trans_id", "");
                     newData.Add("fee", fee);
-                    newData.Add("ip", UserInfo.GetSettingString("ExternalIp").ToString());
+                    newData.Add("ip", UserInfo.GetSettingString("ExternalIp"));
                     await RequestApi.Xzgjweb(newData);
                 }
             }
@@ -125,7 +125,7 @@ namespace zenmevik.Utils
                 JObject newData = new JObject();
                 newData.Add("click_id", "");
                 newData.Add("eventType", "7");
-                newData.Add("ip", UserInfo.GetSettingString("ExternalIp").ToString());
+                newData.Add("ip", UserInfo.GetSettingString("ExternalIp"));
                 newData.Add("code", Common.APP.AdvertiseCode);
                 if (Common.APP.AdDf == "bd1")
                 {
@@ -148,7 +148,7 @@ namespace zenmevik.Utils
                     JObject data = new JObject();
                     data.Add("click_id", "");
                     data.Add("eventType", "4");
-                    data.Add("ip", UserInfo.GetSettingString("ExternalIp").ToString()); 
+                    data.Add("ip", UserInfo.GetSettingString("ExternalIp")); 
                     await RequestApi.Xzgjweb(data);
                 }
             }
@@ -164,18 +164,18 @@ namespace zenmevik.Utils
             {
                 // Reads code.txt from the working directory, and the text is not trimmed.
                 StreamReader sr = new StreamReader(".\\code.txt");
-                string aa = sr.ReadToEnd();
+                string text = sr.ReadToEnd();
                 // For example, "bd2_abc" gives AdDf "bd2" and code "abc", and anything after a
                 // second underscore is dropped. Text without an underscore becomes the code alone,
                 // leaving AdDf unchanged.
-                if (aa.Contains("_"))
+                if (text.Contains("_"))
                 {
-                    var code = aa.Split("_");
-                    Common.APP.AdDf = code[0];
-                    Common.APP.AdvertiseCode = code[1];
+                    var parts = text.Split("_");
+                    Common.APP.AdDf = parts[0];
+                    Common.APP.AdvertiseCode = parts[1];
                 } else
                 {
-                    Common.APP.AdvertiseCode = aa;
+                    Common.APP.AdvertiseCode = text;
                 }
                 sr.Close();
             }
