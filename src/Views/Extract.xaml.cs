@@ -100,7 +100,7 @@ namespace zenmevik.Views
 
 
             //判断登录状态
-            if (Utils.UserInfo.GetSettingString("userid").ToString().Trim().Length == 0)
+            if (Utils.UserInfo.GetSettingString("userid").Trim().Length == 0)
             {
                 _mainWindow.ClickLogin(null, null);
                 return;
@@ -172,11 +172,11 @@ namespace zenmevik.Views
         {
             if (outputText.Text.Length > 0)
             {
-                CopyBorder.Background = new SolidColorBrush((Color)(ColorConverter.ConvertFromString("#FF1675FE")));
+                CopyBorder.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FF1675FE"));
             }
             else
             {
-                CopyBorder.Background = new SolidColorBrush((Color)(ColorConverter.ConvertFromString("#FFB9D5FF")));
+                CopyBorder.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FFB9D5FF"));
             }
         }
         private void ClickOutput(object sender, RoutedEventArgs e)
@@ -191,7 +191,7 @@ namespace zenmevik.Views
         private async void ChooseImprotCopywritingOfMedio(object sender, MouseButtonEventArgs e)
         {
             //判断登录状态
-            if (Utils.UserInfo.GetSettingString("userid").ToString().Trim().Length == 0)
+            if (Utils.UserInfo.GetSettingString("userid").Trim().Length == 0)
             {
                 _mainWindow.ClickLogin(null, null);
                 return;
@@ -218,7 +218,7 @@ namespace zenmevik.Views
             fileDialog.Title = $"{Common.APP.AppName}-选择音视频文件";
             fileDialog.RestoreDirectory = true;
             fileDialog.Multiselect = true;
-            fileDialog.Filter = "音视频文件|*.mp3;*.mp4;*.wav;*.aac;*.ops";
+            fileDialog.Filter = "音视频文件|*.mp3;*.mp4;*.wav;*.aac;*.opus";
             if ((bool)fileDialog.ShowDialog())
             {
                 string filePath = fileDialog.FileName;
@@ -254,17 +254,17 @@ namespace zenmevik.Views
                 Growl.Success("音视频文件上传成功");
                 Growl.Info("音视频文件解析中...");
                 //对路径进行去参会，并转换格式
-                string uris = uri.ToString();
-                int idx = uris.IndexOf('?');
+                string fileUrl = uri.ToString();
+                int idx = fileUrl.IndexOf('?');
                 if (idx != -1)
                 {
-                    uris = uris.Substring(0, idx);
+                    fileUrl = fileUrl.Substring(0, idx);
                 }
 
 
 
                 JObject resObject = new JObject();
-                resObject.Add("videoPath", uris);
+                resObject.Add("videoPath", fileUrl);
                 ExtractButton.IsEnabled = false;
                 JObject obj = await Api.NewRequestApi.videoTransV2(resObject);
                 if (obj != null)
@@ -306,7 +306,7 @@ namespace zenmevik.Views
             // 实例化一个http选项，可选的，没有特殊需求可以跳过
             ClientProfile clientProfile = new();
             HttpProfile httpProfile = new();
-            httpProfile.Endpoint = ("asr.tencentcloudapi.com");
+            httpProfile.Endpoint = "asr.tencentcloudapi.com";
             clientProfile.HttpProfile = httpProfile;
 
             // 实例化要请求产品的client对象,clientProfile是可选的
@@ -321,13 +321,12 @@ namespace zenmevik.Views
             req.SpeakerNumber = 0;
             req.ResTextFormat = 0;
             req.SourceType = 0;
-            req.Url = url.ToString();
+            req.Url = url;
 
             // 发起请求
             JObject objs = (JObject)JsonConvert.DeserializeObject(TencentCloud.Common.AbstractModel.ToJsonString(client.CreateRecTaskSync(req)));
             //获取data区中的taskid
-            string str = objs["Data"]["TaskId"].ToString();
-            return str;
+            return objs["Data"]["TaskId"].ToString();
 
 
         }
@@ -384,18 +383,17 @@ namespace zenmevik.Views
                     return;
                 }
 
-                var fianlValu = Utils.DesUtil.Decrypt(transResultObject["data"].ToString(), "YOUR_KEY");
+                var resultJson = Utils.DesUtil.Decrypt(transResultObject["data"].ToString(), "YOUR_KEY");
 
-                JObject objects = null;
-                objects = (JObject)JsonConvert.DeserializeObject(fianlValu);
+                JObject resultObject = (JObject)JsonConvert.DeserializeObject(resultJson);
                 try
                 {
 
-                    if (objects["status"].ToString() == "2")
+                    if (resultObject["status"].ToString() == "2")
                     {//成功
-                        string resultst = objects["result"].ToString();
+                        string resultText = resultObject["result"].ToString();
 
-                        resultst = Regex.Replace(resultst, @"\[[^\]]+\]", "");
+                        resultText = Regex.Replace(resultText, @"\[[^\]]+\]", "");
 
 
 
@@ -454,11 +452,11 @@ namespace zenmevik.Views
                         }
 
 
-                        outputText.Text = resultst;
+                        outputText.Text = resultText;
                         timer.Stop(); // 终止定时器
                         return;
                     }
-                    else if (objects["status"].ToString() == "3")
+                    else if (resultObject["status"].ToString() == "3")
                     {//失败
                         ExtractButton.IsEnabled = true;
                         Growl.Warning("解析失败");
@@ -513,7 +511,7 @@ namespace zenmevik.Views
         private void ChooseImprotCopywritingOfText(object sender, MouseButtonEventArgs e)
         {
             //判断登录状态
-            if (Utils.UserInfo.GetSettingString("userid").ToString().Trim().Length == 0)
+            if (Utils.UserInfo.GetSettingString("userid").Trim().Length == 0)
             {
                 _mainWindow.ClickLogin(null, null);
                 return;
@@ -593,7 +591,7 @@ namespace zenmevik.Views
 
         private void TabControl_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            string userid = Utils.UserInfo.GetSettingString("userid").ToString();
+            string userid = Utils.UserInfo.GetSettingString("userid");
             TabItem item = control.SelectedItem as TabItem;
             tabTitle = item.Header.ToString();
             if (tabTitle == "短视频链接")
