@@ -38,7 +38,7 @@ namespace zenmevik.ViewModels
             // The command can always execute. Every category, including the one already selected,
             // rebuilds the list.
             SelectTemplateTypeCommand.DoCanExecute = o => true;
-            SelectTemplateTypeCommand.DoExecute = o => SelectTemplateType(o);
+            SelectTemplateTypeCommand.DoExecute = SelectTemplateType;
         }
 
         /// <summary>

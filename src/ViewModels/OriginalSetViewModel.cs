@@ -38,7 +38,7 @@ namespace zenmevik.ViewModels
         /// Holds the server's "articleType" array. It stays empty until initTemplate's request
         /// succeeds, so insertTypeName adds nothing before that.
         /// </summary>
-        JArray sArray = new JArray();
+        JArray articleTypeArray = new JArray();
         public OriginalSetViewModel()
         {
             // initTemplate is async void, so the constructor returns before server data arrives.
@@ -70,20 +70,19 @@ namespace zenmevik.ViewModels
         {
             JObject data = new JObject();
             data.Add("content", "wirteSetting");
-            JObject DictObject = new JObject();
-            DictObject = await RequestApi.GetDictInfo(data);
+            JObject response = await RequestApi.GetDictInfo(data);
             // Only code "200" is accepted. A null response or any other code leaves every
             // server-fed list empty.
-            if (DictObject != null && DictObject["code"].ToString() == "200")
+            if (response != null && response["code"].ToString() == "200")
             {
                 // The "data" field is itself JSON text, so it is parsed a second time into the
                 // object holding style, reader and articleType.
-                var DictObj = (JObject)JsonConvert.DeserializeObject(DictObject["data"].ToString());
-                var styleArray = (JArray)DictObj["style"];
-                var readerArray = (JArray)DictObj["reader"];
-                // sArray must be set before insertData, because insertTypeName reads it at the end
-                // of insertData.
-                sArray = (JArray)DictObj["articleType"];
+                var dict = (JObject)JsonConvert.DeserializeObject(response["data"].ToString());
+                var styleArray = (JArray)dict["style"];
+                var readerArray = (JArray)dict["reader"];
+                // articleTypeArray must be set before insertData, because insertTypeName reads it
+                // at the end of insertData.
+                articleTypeArray = (JArray)dict["articleType"];
                 insertData(styleArray,readerArray);
             }
         }
@@ -131,17 +130,15 @@ namespace zenmevik.ViewModels
             // 风格组件
             foreach (string item in styleArray)
             {
-                var type_name = item;
                 //根据查询结果去创建界面元素
-               StyleContent.Add(new CreationTypeModel(0,true, "0", type_name, ""));
+               StyleContent.Add(new CreationTypeModel(0,true, "0", item, ""));
             }
 
             // 阅读组件
             foreach (string item in readerArray)
             {
-                var type_name = item;
                 //根据查询结果去创建界面元素
-                ReaderContent.Add(new CreationTypeModel(0, true,"0", type_name,""));
+                ReaderContent.Add(new CreationTypeModel(0, true,"0", item,""));
             }
             insertTypeName();
         }
@@ -153,17 +150,17 @@ namespace zenmevik.ViewModels
        private void insertTypeName()
         {
             // 文章类型
-            for (int i = 0; i < sArray.Count; i++)
+            for (int i = 0; i < articleTypeArray.Count; i++)
             {
                 bool isSelect;
-                JObject dynamicObj = (JObject)sArray[i];
+                JObject typeObject = (JObject)articleTypeArray[i];
                 if (i != 0)
                 {
                     isSelect = false;
                 } else
                 {
                     isSelect = true;
-                    var list =(JArray)dynamicObj["list"];
+                    var list =(JArray)typeObject["list"];
                     for (int j = 0; j < list.Count; j++)
                     {
                         bool isContent= true;
@@ -174,10 +171,10 @@ namespace zenmevik.ViewModels
                         {
                             APP.ArticleString=list[j].ToString();
                         }
-                        ArticleName.Add(new CreationTypeModel(j, isContent, dynamicObj["id"].ToString(),list[j].ToString(), ""));
+                        ArticleName.Add(new CreationTypeModel(j, isContent, typeObject["id"].ToString(),list[j].ToString(), ""));
                     }
                 }
-                ArticleType.Add(new OriginalModel(i, dynamicObj["name"].ToString(), dynamicObj["id"].ToString(), dynamicObj["content"].ToString(),dynamicObj["list"].ToArray(),isSelect));
+                ArticleType.Add(new OriginalModel(i, typeObject["name"].ToString(), typeObject["id"].ToString(), typeObject["content"].ToString(),typeObject["list"].ToArray(),isSelect));
             }
         }
 

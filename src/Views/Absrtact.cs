@@ -97,10 +97,10 @@ namespace zenmevik.Views
         private void RadioButton_Click2(object sender, RoutedEventArgs e)
         {
 
-            var styleInfo = (sender as FrameworkElement)!.DataContext as CreationTypeModel;
+            var resolutionInfo = (sender as FrameworkElement)!.DataContext as CreationTypeModel;
             // The item's title is sent unchanged as the resolution, in the same form as the
             // default "768:768".
-            resolution = styleInfo.title;
+            resolution = resolutionInfo.title;
 
         }
 
@@ -242,8 +242,6 @@ namespace zenmevik.Views
 
             if (sfd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                string selectedFileName = sfd.FileName;
-
                 // 保存图片到选择的文件路径
                 using (Stream fileStream = sfd.OpenFile())
                 {
@@ -315,8 +313,8 @@ namespace zenmevik.Views
         {
             // This counts UTF-16 chars of the trimmed text, while MaxLength limits the untrimmed
             // text, so leading and trailing spaces are not counted.
-            var s = this.inputText.Text.Trim();
-            var length = s.Count();
+            var text = this.inputText.Text.Trim();
+            var length = text.Count();
             count.Text = length.ToString() + "/200";
         }
 

@@ -27,7 +27,7 @@ namespace zenmevik.Views
         {
             // The clicked border's DataContext is the item from the template. Any other type gives
             // null here.
-            var assistantVewModel = (sender as FrameworkElement).DataContext as AssistantModel;
+            var assistantModel = (sender as FrameworkElement).DataContext as AssistantModel;
             // A blank or whitespace user id sends the user to login instead of opening the
             // assistant.
             if (UserInfo.GetSettingString("userid").Trim().Length == 0)
@@ -35,12 +35,12 @@ namespace zenmevik.Views
                 _mainWindow.ClickLogin(null, null);
                 return;
             }
-            GoAssist(assistantVewModel);
+            GoAssist(assistantModel);
         } 
  
-        private void GoAssist(AssistantModel assistantVewModel)
+        private void GoAssist(AssistantModel assistantModel)
         { 
-            _mainWindow.GoCreationPage(assistantVewModel);
+            _mainWindow.GoCreationPage(assistantModel);
         }       
     }
 }

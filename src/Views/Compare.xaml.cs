@@ -23,11 +23,11 @@ public partial class Compare : Page
         }
         else
         {
-            string tmping = "";
+            string text = "";
             // Only "\r\n" pairs and outer whitespace are left out of this count. For example,
             // "ab\r\ncd " counts 4, while a lone "\n" is still counted.
-            tmping = inputText.Text.Replace("\r\n", "");
-            textCount.Text = tmping.Trim().Length.ToString();
+            text = inputText.Text.Replace("\r\n", "");
+            textCount.Text = text.Trim().Length.ToString();
         }
     }
     private void InputTextChanged2(object sender, TextChangedEventArgs e)

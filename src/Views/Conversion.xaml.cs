@@ -31,7 +31,7 @@ namespace zenmevik.Views
             // Clearing the filter first makes its TextChanged restore the full collection. The
             // cast below then reads the ObservableCollection rather than a filtered List, which
             // would throw.
-            if (filtMenuList.Text.Trim().ToString() != "")
+            if (filtMenuList.Text.Trim() != "")
             {
                 filtMenuList.Text = "";
             }
@@ -41,13 +41,13 @@ namespace zenmevik.Views
 
         private void ClickAssist(object sender, MouseButtonEventArgs e)
         {
-            var assistantVewModel = (sender as FrameworkElement).DataContext as DocumentsModel;
+            var documentsModel = (sender as FrameworkElement).DataContext as DocumentsModel;
             if (UserInfo.GetSettingString("userid").Trim().Length == 0)
             {
                 _mainWindow.ClickLogin(null, null);
                 return;
             }
-            GoAssist(assistantVewModel);
+            GoAssist(documentsModel);
         } 
         private void GoAssist(DocumentsModel documentsModel)
         {

@@ -33,7 +33,7 @@ namespace zenmevik.Views
             // MenuMark is set before the login check, so it is "2" even when the user is sent to
             // log in.
             APP.MenuMark = "2";
-            CreationContentModel model = ((sender as FrameworkElement).DataContext as CreationContentModel);
+            CreationContentModel model = (sender as FrameworkElement).DataContext as CreationContentModel;
 
             // A userid that is empty or only whitespace counts as not logged in.
             if (UserInfo.GetSettingString("userid").Trim().Length == 0)
@@ -60,7 +60,7 @@ namespace zenmevik.Views
                 // title match is case-sensitive.
                 var menus = Newtonsoft.Json.JsonConvert.DeserializeObject<ObservableCollection<CreationContentModel>>(UserInfo.GetSettingString("templateDatas"));
 
-                var searchMenus = menus.Where(menu => menu.title.Contains(filtMenuList.Text.Trim())).ToList().Distinct().ToList();
+                var searchMenus = menus.Where(menu => menu.title.Contains(filtMenuList.Text.Trim())).Distinct().ToList();
                 menuList_.ItemsSource = searchMenus;
                 menuList.Visibility = Visibility.Hidden;
                 filterMenuList.Visibility = Visibility.Visible;

@@ -208,7 +208,7 @@ namespace zenmevik.Views
             outputText.Text = "";
             // Same gate as ClickInput, but it requests the deeper rewrite (type "1").
             string content = inputText.Text.Replace("\r\n", ",").Replace("\n", ",").Replace("\r", ",");
-            if (("" == inputText.Text.Trim()))
+            if ("" == inputText.Text.Trim())
             {
                 Growl.Info("请输入文本");
             }
@@ -329,7 +329,7 @@ namespace zenmevik.Views
             //TimeSpan代表每隔15毫秒回调一次tick，此timer为定时器控件 
             timer.Interval = TimeSpan.FromMilliseconds(15);
             //DinpatcherTimer的绑定方法中Timer支持的形式为（Object sender, EventArgs e），无返回值类型，签名的参数为：sender和e, 
-            timer.Tick += new EventHandler(Timer_Tick);
+            timer.Tick += Timer_Tick;
             //开始定时任务 
             timer.Start();
         }
@@ -387,11 +387,11 @@ namespace zenmevik.Views
         /// <param name="e"></param>
         private void ClickSave(object sender, RoutedEventArgs e)
         {
-            var n = outputText.Text;
+            var text = outputText.Text;
             // Only non-empty output is saved.
-            if (n.Length > 0)
+            if (text.Length > 0)
             {
-                string title = n.Trim();
+                string title = text.Trim();
                 if (title.Length > 10)
                 {
                     title.Substring(0, 10);
@@ -431,10 +431,10 @@ namespace zenmevik.Views
         /// <param name="e"></param>
         private void ClickExport(object sender, RoutedEventArgs e)
         {
-            var n = outputText.Text;
-            if (n.Length > 0)
+            var text = outputText.Text;
+            if (text.Length > 0)
             {
-                string title = n.Trim();
+                string title = text.Trim();
                 string name = "";
                 // The default file name is the first five characters of the trimmed output. For
                 // example, "Hello world" gives "Hello.txt". The file holds the trimmed output.
@@ -449,7 +449,7 @@ namespace zenmevik.Views
                 string fileName = name + ".txt";
                 SaveFileDialog saveFileDialog = new SaveFileDialog();
                 saveFileDialog.FileName = fileName;
-                saveFileDialog.DefaultExt = '.' + "txt";
+                saveFileDialog.DefaultExt = ".txt";
                 saveFileDialog.Filter = "所有文件|*.*";
                 if (saveFileDialog.ShowDialog().Value == true)
                 {
@@ -495,10 +495,10 @@ namespace zenmevik.Views
         /// <param name="e"></param>
         private void Article_Click(object sender, RoutedEventArgs e)
         {
-            var index = (sender as FrameworkElement).DataContext as TypeModel;
+            var model = (sender as FrameworkElement).DataContext as TypeModel;
 
             // Stored as a string id. SeniorWyc and ClickSave both read it.
-            APP.ChangeType = (index.Id).ToString();
+            APP.ChangeType = model.Id.ToString();
         }
 
         public void ChangeDict()

@@ -103,9 +103,9 @@ namespace zenmevik.Views
                         // Messages are stored as question/answer pairs. Each step removes the
                         // answer at i and the question before it, walking back two at a time, so
                         // this relies on an even count.
-                        ChatMessage needed = Messages[i];
+                        ChatMessage answer = Messages[i];
                         Messages.RemoveAt(i - 1);
-                        Messages.Remove(needed);
+                        Messages.Remove(answer);
                         ChangeMessage();
                     }
                     // Saves the emptied list so the cleared history stays cleared on the next
@@ -304,7 +304,7 @@ namespace zenmevik.Views
             // answer.
             questionText.Text = "";
             textList.ItemsSource = Messages;
-            ((System.Windows.Controls.ScrollViewer)scrollViewer).ScrollToVerticalOffset(((System.Windows.Controls.ScrollViewer)scrollViewer).ActualHeight + ((System.Windows.Controls.ScrollViewer)scrollViewer).VerticalOffset);
+            scrollViewer.ScrollToVerticalOffset(scrollViewer.ActualHeight + scrollViewer.VerticalOffset);
 
         }
         private void CopyText(object sender, MouseButtonEventArgs e)

@@ -153,9 +153,9 @@ namespace zenmevik.Views
             {
                 // Only the answer collected so far, up to its first '。', goes into the context.
                 // For example, "甲。乙。" keeps "甲", and text without '。' is kept whole.
-                string[] opts = result.Split("。");
+                string[] sentences = result.Split("。");
                 JObject objthree = new JObject();
-                objthree.Add("content", opts[0]);
+                objthree.Add("content", sentences[0]);
                 objthree.Add("role", "assistant");
                 // Once the serialized context passes 2000 characters, one oldest entry is dropped
                 // per answer, so the context can stay above that size. The seeded opening turns
@@ -234,9 +234,9 @@ namespace zenmevik.Views
             questionText.Text = "";
             textList.ItemsSource = Messages;
             // Only called right after a message is added, so the list is never empty here.
-            int count = textList.Items.Count - 1;//textList集合数量
-            textList.SelectedIndex = count;
-            object item = textList.Items.GetItemAt(count);
+            int lastIndex = textList.Items.Count - 1;//textList最后一项的下标
+            textList.SelectedIndex = lastIndex;
+            object item = textList.Items.GetItemAt(lastIndex);
             textList.ScrollIntoView(item);
         }
         private void TextBlock_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

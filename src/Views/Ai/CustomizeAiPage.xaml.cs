@@ -807,8 +807,8 @@ namespace zenmevik.Views.Ai
                 
                 // A title with no panel on this page opens a separate Creation dialog built from
                 // the template's url. ShowDialog blocks until that dialog closes.
-                Creation cctrl = new Creation(templateModel.url);
-                cctrl.ShowDialog();
+                Creation creationDialog = new Creation(templateModel.url);
+                creationDialog.ShowDialog();
             }
         }
 
@@ -886,7 +886,7 @@ namespace zenmevik.Views.Ai
         {
             JObject jObject = new JObject();
             JArray array = new JArray();
-            JObject jObject1 = new JObject();
+            JObject conditionsMap = new JObject();
             if (title == "智能写作")
             {
                 if ("" == Zidingyi.Text.Trim())
@@ -1240,13 +1240,13 @@ namespace zenmevik.Views.Ai
                 // This template uses named keys under "conditionsMap" instead of a positional
                 // array. "num" is the raw word-count box text and can be empty. The tone and
                 // language come from zdyStyle and zdyLanguage.
-                jObject1.Add("content", xmtContent);
-                jObject1.Add("tone", zdyStyle);
-                jObject1.Add("language", zdyLanguage);
-                jObject1.Add("keywords", Xinmeiti.Text);
-                jObject1.Add("num", count.Text);
+                conditionsMap.Add("content", xmtContent);
+                conditionsMap.Add("tone", zdyStyle);
+                conditionsMap.Add("language", zdyLanguage);
+                conditionsMap.Add("keywords", Xinmeiti.Text);
+                conditionsMap.Add("num", count.Text);
 
-                jObject.Add("conditionsMap", jObject1);
+                jObject.Add("conditionsMap", conditionsMap);
                 jObject.Add("promptId", "11302");
 
                 // Stored as content type|tone|language|keywords|count, which the restore reads in
@@ -2198,7 +2198,7 @@ namespace zenmevik.Views.Ai
         /// </summary>
         private bool IsNumericInput(string text)
         {
-            return System.Text.RegularExpressions.Regex.IsMatch(text, @"^[0-9]+$");
+            return Regex.IsMatch(text, @"^[0-9]+$");
         }
 
         private bool IsExceedsMaxValue(string text)
